@@ -1,0 +1,136 @@
+using System.Text;
+using System;
+using System.IO;
+using System.Drawing;
+
+namespace Image_Locations_To_Kmz
+{
+	public class Exif 
+	{
+        private string fileName;
+
+        private double? latitude, longitude, altitude;
+        
+        
+        private string NS, EW, SL;
+        private string[] Date;
+			
+		private bool okLat, okLong, okNS,okEW,okAlt,okSL,okDate,okRotate;
+		private int Rotate;
+
+        private System.Drawing.Image Img;
+		
+		public Exif() : this("")
+		{
+		}
+		public Exif(string fN) {
+			fileName = fN;
+			latitude = 0.0;
+			longitude = 0.0;
+			altitude = 0.0;
+			NS = "";
+			EW = "";
+			SL = "";
+			Date = new string[0];
+			Rotate = 0;
+			// Each flag starts true and is cleared only when its read throws, so a missing file
+			// reports every value as read, with zeros and empty strings.
+			okLat = true; okLong = true; okNS = true; okEW = true; okAlt = true; okSL = true; okDate = true; okRotate = true;
+			ReadLocation();
+		}
+		
+        private int ReadLocation()
+        {
+            int errno = 0;
+            if (System.IO.File.Exists(fileName))
+            {
+				System.IO.FileStream fs = System.IO.File.Open(fileName,System.IO.FileMode.Open);
+				 
+                Img = System.Drawing.Image.FromStream(fs, false, false  );
+                string dt = "";
+                
+				// Only the first byte is kept, which is a single reference letter.
+				try {NS = System.Text.Encoding.ASCII.GetString(new byte[]{Img.GetPropertyItem(0x0001).Value[0]}); }
+				catch (System.Exception) { okNS = false;}
+				try {EW = System.Text.Encoding.ASCII.GetString(new byte[]{Img.GetPropertyItem(0x0003).Value[0]});} 
+				catch (System.Exception) { okEW = false;}				
+				// Exactly 19 bytes are taken and split on colon and space, which gives six fields.
+				// A shorter value throws and clears okDate.
+				try{for (int k=0;k<0x13;k++ ) dt = dt + System.Text.Encoding.ASCII.GetString(new byte[]{Img.GetPropertyItem(0x0132).Value[k]}) ;Date = dt.Split(new char[]{':',' '});}
+				catch (System.Exception) { okDate = false;}
+				try{ latitude = GetLatitudeAndLongitude(Img.GetPropertyItem(0x0002));} 
+				catch (System.Exception) { okLat = false;}
+				try {longitude = GetLatitudeAndLongitude(Img.GetPropertyItem(0x0004));}
+				catch (System.Exception) { okLong = false;}
+				// The division is done in double, so a zero denominator yields infinity or NaN
+				// rather than throwing.
+				try {altitude = Convert.ToDouble(BitConverter.ToUInt32(Img.GetPropertyItem(0x0006).Value, 0)) / Convert.ToDouble(BitConverter.ToUInt32(Img.GetPropertyItem(0x0006).Value, 4));}
+				catch (System.Exception) { okAlt = false;}
+				// A byte of 0 means above sea level, and any other value means below.
+				try {SL =        (Img.GetPropertyItem(0x0005).Value[0]==0?"ASL":"BSL");}
+				catch (System.Exception) { okSL = false;}
+				try 
+				{
+                    UInt16 orient = System.BitConverter.ToUInt16(Img.GetPropertyItem(0x0112).Value, 0);
+					// Orientation 8 maps to 270, 6 to 90 and 3 to 180. Every other value,
+					// including mirrored ones, maps to 0.
+					Rotate = orient==8?270:(orient==6?90:(orient==3?180:0));
+				}
+				catch (System.Exception) { okRotate = false;}
+
+                Img.Dispose();
+                fs.Close();
+            }
+            
+			// The hemisphere sign is applied only after all reads finish. West and south become
+			// negative, and a null value stays null.
+			if (EW=="W") longitude = -longitude;
+			if (NS=="S") latitude = -latitude;
+
+			return errno;
+
+        }
+		private static double? GetLatitudeAndLongitude(System.Drawing.Imaging.PropertyItem propItem)
+        {
+            try {
+                UInt32 degreesNumerator = BitConverter.ToUInt32(propItem.Value, 0);
+                UInt32 degreesDenominator = BitConverter.ToUInt32(propItem.Value, 4);
+                UInt32 minutesNumerator = BitConverter.ToUInt32(propItem.Value, 8);
+                UInt32 minutesDenominator = BitConverter.ToUInt32(propItem.Value, 12);
+                UInt32 secondsNumerator = BitConverter.ToUInt32(propItem.Value, 16);
+                UInt32 secondsDenominator = BitConverter.ToUInt32(propItem.Value, 20);
+
+            // Each of the three parts is a 32-bit numerator/denominator pair. For example 40/1,
+            // 26/1 and 4614/100 give 40 + 26/60 + 46.14/3600 ≈ 40.4462 degrees.
+            return Convert.ToDouble(degreesNumerator) / Convert.ToDouble(degreesDenominator) +
+                    Convert.ToDouble((Convert.ToDouble(minutesNumerator) / Convert.ToDouble(minutesDenominator)) / 60.0) +
+                    Convert.ToDouble((Convert.ToDouble(secondsNumerator) / Convert.ToDouble(secondsDenominator)) / 3600.0);
+        }
+            catch (System.Exception) 
+            {
+                return null;
+            }
+        }
+		
+		public bool okLatitude() {return okLat;}
+		public bool okLongitude() {return okLong;}
+		public bool okLatNS() { return okNS;}
+		public bool okLongEW() { return okEW;}
+		public bool okAltitude() { return okAlt;}
+		public bool okSeaLevel() { return okSL;}
+		public bool okDateTime() { return okDate;}
+		public bool okRotation() { return okRotate;}
+		
+		
+		public double getLatitude() { return latitude.Value; }
+        public double getLongitude() { return longitude.Value; }
+        public double getAltitude() { return altitude.Value; }
+		public string getLatReference() {return NS;}
+		public string getLongReference() {return EW;}
+		public string getAltReference() {return SL;}
+		public string[] getDateTime() { return Date;}
+		public int getRotation() { return Rotate;}
+		
+		
+	}
+}
