@@ -15,7 +15,10 @@ namespace Image_Locations_To_Kmz
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             // Command-line arguments are passed through so the form can run unattended.
-            Application.Run(new Form_Image_Locations_To_Kmz(args));
+            // A command-line run does its work and closes the form inside the constructor; the
+            // window is started only when the form is still there.
+            Form_Image_Locations_To_Kmz form = new Form_Image_Locations_To_Kmz(args);
+            if (!form.IsDisposed) Application.Run(form);
         }
     }
 }

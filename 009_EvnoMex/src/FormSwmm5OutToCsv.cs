@@ -410,8 +410,8 @@ namespace EvnoMex
 
         private void FormSwmm5OutToCsv_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Closing the log and recording usage also happen on the command line path, because
-            // the constructor calls Close.
+            // Not reached on the command line path: the constructor's Close disposes the form
+            // before it has a window, so no closing event is raised.
             _logfile.Close(false);
             _UT.Record();
         }

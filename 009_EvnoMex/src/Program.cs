@@ -16,7 +16,10 @@ namespace EvnoMex
             // These two calls must run before any form is created, so the form built from the
             // command-line arguments gets visual styles and GDI+ text defaults.
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new FormSwmm5OutToCsv(args));
+            // A command-line run does its work and closes the form inside the constructor; the
+            // window is started only when the form is still there.
+            FormSwmm5OutToCsv form = new FormSwmm5OutToCsv(args);
+            if (!form.IsDisposed) Application.Run(form);
         }
     }
 }

@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace EvnoMex.Tests
+{
+    /// <summary>
+    /// Closes the modal message boxes a form shows while a test drives it, answering them with
+    /// Answer, and keeps their texts for the asserts.
+    /// </summary>
+    public sealed class Dialogs : IDisposable
+    {
+        public readonly List<string> Texts = new List<string>();
+        public DialogResult Answer = DialogResult.Yes;
+        private readonly Timer _timer;
+
+        public Dialogs()
+        {
+            _timer = new Timer();
+            _timer.Interval = 20;
+            _timer.Tick += (s, e) => CloseMessageBoxes();
+            _timer.Start();
+        }
+
+        private void CloseMessageBoxes()
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+            {
+                if (form.GetType().Name != "MessageBoxForm" || !form.Visible) continue;
+                FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                Texts.Add((string)text.GetValue(form));
+                form.DialogResult = Answer;
+            }
+        }
+
+        public void Dispose()
+        {
+            _timer.Stop();
+            _timer.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// Reaches the private handlers and controls of a form, as a user reaches them in the window.
+    /// </summary>
+    public static class Ui
+    {
+        public static T Get<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
+        }
+
+        public static object Call(object form, string method, params object[] args)
+        {
+            MethodInfo m = form.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)
+                .Single(x => x.Name == method && x.GetParameters().Length == args.Length
+                    && x.GetParameters().Zip(args, (p, a) => a == null ? !p.ParameterType.IsValueType : p.ParameterType.IsInstanceOfType(a)).All(ok => ok));
+            return m.Invoke(form, args);
+        }
+
+        public static string NewFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "evnomex_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+    }
+}
