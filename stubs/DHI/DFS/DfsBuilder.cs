@@ -37,7 +37,7 @@ namespace DHI.Generic.MikeZero.DFS
         public void CreateFile(string path)
         {
             FilePath = path;
-            using (var w = new BinaryWriter(File.Create(path))) Header.Write(w);
+            using (var w = new BinaryWriter(new FileStream(path, FileMode.Create, FileAccess.Write, Dfs123File.Share))) Header.Write(w);
         }
 
         /// <summary>The created file, open for WriteItemTimeStepNext.</summary>

@@ -27,6 +27,8 @@ namespace DHI.Generic.MikeZero.DFS.dfs123
     /// walks step 0 items 1..n, then step 1, and so on.</summary>
     public class Dfs123File : IDfsFile
     {
+        /// <summary>Open handles never lock a file out of other opens, overwrites or deletes.</summary>
+        internal const FileShare Share = FileShare.ReadWrite | FileShare.Delete;
         readonly string path;
         readonly DfsHeader header;
         readonly long dataStart;
@@ -36,7 +38,7 @@ namespace DHI.Generic.MikeZero.DFS.dfs123
         internal Dfs123File(string path, bool write)
         {
             this.path = path;
-            stream = new FileStream(path, FileMode.Open, write ? FileAccess.ReadWrite : FileAccess.Read, FileShare.ReadWrite);
+            stream = new FileStream(path, FileMode.Open, write ? FileAccess.ReadWrite : FileAccess.Read, Share);
             try { header = DfsHeader.Read(new BinaryReader(stream)); }
             catch { stream.Dispose(); throw; }
             dataStart = stream.Position;
@@ -55,7 +57,7 @@ namespace DHI.Generic.MikeZero.DFS.dfs123
         /// <summary>The time of every step, read from the file (also after Close).</summary>
         internal double[] ReadTimes()
         {
-            using (var r = new BinaryReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+            using (var r = new BinaryReader(new FileStream(path, FileMode.Open, FileAccess.Read, Share)))
             {
                 var times = new double[StepCount];
                 for (int k = 0; k < times.Length; k++)
