@@ -92,7 +92,6 @@ namespace EGIS.ShapeFileLib
     {
         private readonly FileStream _stream;
         private readonly DbfFieldDesc[] _fields;
-        private int _count;
 
         internal DbfWriter(string path, DbfFieldDesc[] fields)
         {
@@ -128,6 +127,8 @@ namespace EGIS.ShapeFileLib
 
         internal int FieldCount => _fields.Length;
 
+        internal int Count { get; private set; }
+
         internal void Write(string[] values)
         {
             var sb = new StringBuilder(" "); // not deleted
@@ -139,14 +140,14 @@ namespace EGIS.ShapeFileLib
             }
             byte[] b = DbfReader.Latin1.GetBytes(sb.ToString());
             _stream.Write(b, 0, b.Length);
-            _count++;
+            Count++;
         }
 
         internal void Close()
         {
             _stream.WriteByte(0x1A);
             _stream.Position = 4;
-            _stream.Write(BitConverter.GetBytes(_count), 0, 4);
+            _stream.Write(BitConverter.GetBytes(Count), 0, 4);
             _stream.Dispose();
         }
     }

@@ -91,6 +91,14 @@ namespace EGIS.ShapeFileLib
         public void Close()
         {
             _shpWriter.Dispose();
+            // The served writer leaves the file length of a file without records at 0; it is
+            // the 50 words of the header alone.
+            if (_dbf.Count == 0)
+                foreach (FileStream s in new[] { _shp, _shx })
+                {
+                    s.Position = 24;
+                    s.Write(new byte[] { 0, 0, 0, 50 }, 0, 4);
+                }
             _shp.Dispose();
             _shx.Dispose();
             _dbf.Close();
