@@ -91,8 +91,8 @@ namespace EvnoMex
             _okESCpressed = false;
             if (_quietMode)
             {
-                button_ShpFileIn_Click(args[0]);
-                button_ShpFileInL_Click(args[1]);
+                button_ShpFileIn_Click(Path.GetFullPath(args[0]));
+                button_ShpFileInL_Click(Path.GetFullPath(args[1]));
                 button_button_createPolylineZ_Click(null, null);
                 this.Close();
             }
