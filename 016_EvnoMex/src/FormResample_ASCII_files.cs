@@ -878,7 +878,9 @@ namespace EvnoMex
         }
 
         /// <summary>
-        /// Closes the log and records usage on every close, including the close in quiet mode.
+        /// Closes the log and records usage when the window closes. Not reached in quiet mode: the
+        /// constructor's Close disposes the form before it has a window, so no closing event is
+        /// raised.
         /// </summary>
         private void FormResample_ASCII_files_FormClosing(object sender, FormClosingEventArgs e)
         {
