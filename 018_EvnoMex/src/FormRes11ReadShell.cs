@@ -607,9 +607,9 @@ namespace EvnoMex
                     {
                         // Replaces the trailing "X" with the item label. Example: "-minX" with
                         // label 87 becomes "-min87".
-                        c1 = c1.Substring(0, 4) + _KI[listBox_Items.SelectedIndex].ToString("0");
-                        pointsFile = pointsFile.Replace("-minX", "-min" + _KI[listBox_Items.SelectedIndex].ToString("0"));
-                        pointsFile = pointsFile.Replace("-maxX", "-max" + _KI[listBox_Items.SelectedIndex].ToString("0"));
+                        c1 = c1.Substring(0, 4) + _KI[listBox_Items.SelectedIndex - 1].ToString("0");
+                        pointsFile = pointsFile.Replace("-minX", "-min" + _KI[listBox_Items.SelectedIndex - 1].ToString("0"));
+                        pointsFile = pointsFile.Replace("-maxX", "-max" + _KI[listBox_Items.SelectedIndex - 1].ToString("0"));
                     }
                     else if (_nI == 0)
                     {
