@@ -896,6 +896,32 @@ namespace EvnoMex
         }
 
         /// <summary>
+        /// Pairs every graph of this set with the first graph of MSHE0 that has the same first
+        /// title, ignoring case, and is not paired yet. The result is the MI that CombineTo reads:
+        /// entry iG below nGraphs holds the paired MSHE0 graph or -1; entry nGraphs + k holds k
+        /// when MSHE0 graph k is left unpaired, else -1.
+        /// </summary>
+        public int[] MatchTo(MSHEhtml MSHE0)
+        {
+            int[] MI = Math1D.Uniform(nGraphs + MSHE0.nGraphs, -1);
+            bool[] matched = new bool[MSHE0.nGraphs];
+            for (int iG = 0; iG < nGraphs; iG++)
+            {
+                for (int mG = 0; mG < MSHE0.nGraphs && MI[iG] < 0; mG++)
+                {
+                    if (!matched[mG] && graphTitle1[iG].Equals(MSHE0.graphTitle1[mG], StringComparison.OrdinalIgnoreCase))
+                    {
+                        MI[iG] = mG;
+                        matched[mG] = true;
+                    }
+                }
+            }
+            for (int mG = 0; mG < MSHE0.nGraphs; mG++)
+                if (!matched[mG]) MI[nGraphs + mG] = mG;
+            return MI;
+        }
+
+        /// <summary>
         /// Merges MSHE0 into this set. MI has one entry per combined graph. For the first nGraphs
         /// entries, an index of 0 or more appends that MSHE0 graph's series to the matching graph
         /// here, and -1 keeps it unchanged. For later entries, an index of 0 or more adds that
