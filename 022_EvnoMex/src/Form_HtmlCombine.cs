@@ -1083,7 +1083,8 @@ namespace EvnoMex
         }
 
         /// <summary>
-        /// Usage is recorded once, when the form closes, which also covers batch mode's Close().
+        /// Usage is recorded once, when the window closes; not in batch mode, whose Close in the
+        /// constructor disposes the form before it has a window, so no closing event is raised.
         /// </summary>
         private void Form_HtmlCombine_FormClosing(object sender, FormClosingEventArgs e)
         {

@@ -24,6 +24,8 @@ namespace EvnoMex
         public void Open(string folder, string fileName, string title)
         {
             Close(false);
+            // The folder may be an output folder that the run has not written yet.
+            Directory.CreateDirectory(folder);
             _fileName = Path.Combine(folder, Path.GetFileNameWithoutExtension(fileName) + ".log");
             _writer = new StreamWriter(new FileStream(_fileName, FileMode.Create, FileAccess.Write, FileShare.ReadWrite));
             _writer.AutoFlush = true;
