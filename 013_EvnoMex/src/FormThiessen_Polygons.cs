@@ -200,7 +200,7 @@ public class FormThiessen_Polygons : Form
 				zoomFactor = 0.1;
 			// Text that does not parse, or a value that is zero or negative, falls back to 1e-10.
 			// The box is rewritten so it shows the value actually used.
-			if (!Math0D.TryParse(textBox_PresXY.Text,1e-10,ref precXY) ||
+			if (!Math0D.TryParse(textBox_PresXY.Text,1e-10,out precXY) ||
 			     precXY<=0)
 				precXY = 1e-10;
 			textBox_PresXY.Text = precXY.ToString("0.0e+00");
