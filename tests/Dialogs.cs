@@ -9,12 +9,14 @@ namespace EvnoMex.Tests
 {
     /// <summary>
     /// Closes the modal message boxes a form shows while a test drives it, answering them with
-    /// Answer, and keeps their texts for the asserts.
+    /// Answer, and keeps their texts for the asserts. File dialogs are given FileName and
+    /// confirmed (cancelled when it is null).
     /// </summary>
     public sealed class Dialogs : IDisposable
     {
         public readonly List<string> Texts = new List<string>();
         public DialogResult Answer = DialogResult.Yes;
+        public string FileName;
         private readonly Timer _timer;
 
         public Dialogs()
@@ -29,11 +31,26 @@ namespace EvnoMex.Tests
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
             {
+                if (form.GetType().Name == "DialogForm" && form.Visible) AnswerFileDialog(form);
                 if (form.GetType().Name != "MessageBoxForm" || !form.Visible) continue;
                 FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                 Texts.Add((string)text.GetValue(form));
                 form.DialogResult = Answer;
             }
+        }
+
+        private void AnswerFileDialog(Form form)
+        {
+            const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+            object dialog = form.GetType().GetField("owner", Private).GetValue(form);
+            if (!(dialog is FileDialog)) return;
+            if (FileName == null)
+            {
+                form.DialogResult = DialogResult.Cancel;
+                return;
+            }
+            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Private).GetValue(dialog)).Text = FileName;
+            ((Button)typeof(FileDialog).GetField("openSaveButton", Private).GetValue(dialog)).PerformClick();
         }
 
         public void Dispose()
