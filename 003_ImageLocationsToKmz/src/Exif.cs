@@ -44,9 +44,9 @@ namespace Image_Locations_To_Kmz
             int errno = 0;
             if (System.IO.File.Exists(fileName))
             {
-				System.IO.FileStream fs = System.IO.File.Open(fileName,System.IO.FileMode.Open);
 				 
-                Img = System.Drawing.Image.FromStream(fs, false, false  );
+                // Read from the file by name: Mono's System.Drawing gives no EXIF properties for an image read from a stream.
+                Img = System.Drawing.Image.FromFile(fileName);
                 string dt = "";
                 
 				// Only the first byte is kept, which is a single reference letter.
@@ -79,7 +79,6 @@ namespace Image_Locations_To_Kmz
 				catch (System.Exception) { okRotate = false;}
 
                 Img.Dispose();
-                fs.Close();
             }
             
 			// The hemisphere sign is applied only after all reads finish. West and south become

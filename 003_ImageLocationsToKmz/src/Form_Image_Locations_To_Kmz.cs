@@ -329,7 +329,7 @@ namespace Image_Locations_To_Kmz
                     w.Close();
                     // A .prj file is written even on abort, so the partial shape file still
                     // declares WGS 84 degrees.
-                    System.IO.File.WriteAllText(comboBox_PathIn.Items[comboBox_PathIn.SelectedIndex].ToString() + "\\" + sFN + ".prj", "GEOGCS[\"GCS_WGS_1984\", DATUM[\"D_WGS_1984\", SPHEROID[\"WGS_1984\", 6378137.0, 298.257223563]], PRIMEM[\"Greenwich\", 0.0], UNIT[\"Degree\", 0.0174532925199433]]");
+                    System.IO.File.WriteAllText(Path.Combine(comboBox_PathIn.Items[comboBox_PathIn.SelectedIndex].ToString(), sFN + ".prj"), "GEOGCS[\"GCS_WGS_1984\", DATUM[\"D_WGS_1984\", SPHEROID[\"WGS_1984\", 6378137.0, 298.257223563]], PRIMEM[\"Greenwich\", 0.0], UNIT[\"Degree\", 0.0174532925199433]]");
                     
                     return;
                 }
@@ -354,7 +354,7 @@ namespace Image_Locations_To_Kmz
             
 
             w.Close();
-            System.IO.File.WriteAllText(comboBox_PathIn.Items[comboBox_PathIn.SelectedIndex].ToString() + "\\" + sFN + ".prj", "GEOGCS[\"GCS_WGS_1984\", DATUM[\"D_WGS_1984\", SPHEROID[\"WGS_1984\", 6378137.0, 298.257223563]], PRIMEM[\"Greenwich\", 0.0], UNIT[\"Degree\", 0.0174532925199433]]");
+            System.IO.File.WriteAllText(Path.Combine(comboBox_PathIn.Items[comboBox_PathIn.SelectedIndex].ToString(), sFN + ".prj"), "GEOGCS[\"GCS_WGS_1984\", DATUM[\"D_WGS_1984\", SPHEROID[\"WGS_1984\", 6378137.0, 298.257223563]], PRIMEM[\"Greenwich\", 0.0], UNIT[\"Degree\", 0.0174532925199433]]");
             toolStripStatusLabel1.Text = "Shape File Created.";
         }
 
