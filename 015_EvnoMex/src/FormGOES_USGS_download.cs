@@ -162,7 +162,7 @@ namespace EvnoMex
             toolStripStatusLabel1.Text = sMes;
             if (File.Exists(filename))
             {
-                String Path = System.IO.Path.GetDirectoryName(filename);
+                String Path = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(filename));
                 textBox_NameRaw.Text = System.IO.Path.GetFileName(filename);
                 _currentRegistration.FilePath[1] = Path;
 
@@ -594,7 +594,7 @@ namespace EvnoMex
             WebClient webClient = new WebClient();
             try
             {
-                webClient.DownloadFile("https://fl.water.usgs.gov/et/data/" + year.ToString() + "/" + zipFileName, Path.Combine(path, zipFileName));
+                webClient.DownloadFile(GOES_USGS_downloadSettings.Default.DataUrl + year.ToString() + "/" + zipFileName, Path.Combine(path, zipFileName));
             }
             catch (Exception e)
             {
