@@ -8,6 +8,7 @@ using System.Text;
 using DHI.Generic.MikeZero;
 using DHI.Generic.MikeZero.DFS;
 using DHI.Generic.MikeZero.DFS.dfs123;
+using DFS0_2016r = EvnoMex.DFS0_2019r;
 
 namespace EvnoMex
 {
