@@ -612,8 +612,10 @@ namespace EvnoMex
 
             toolStripProgressBar1.Value = 100;
             tabControl1.Enabled = true;
-            // Differing classes before and after 2002 select the mixed hourly/15-minute option. If
-            // no records were classed, both stay int.MaxValue and no option is selected.
+            // Differing classes before and after 2002 select the mixed hourly/15-minute option; a
+            // period without records takes the other's class. If no records were classed, both
+            // stay int.MaxValue and no option is selected.
+            if (dTmin == int.MaxValue || dTmax == int.MaxValue) dTmin = dTmax = Math.Min(dTmin, dTmax);
             if (dTmin != dTmax) comboBox_InTS.SelectedIndex = 0;
             else if (dTmin == 15) comboBox_InTS.SelectedIndex = 1;
             else if (dTmin == 60) comboBox_InTS.SelectedIndex = 2;
