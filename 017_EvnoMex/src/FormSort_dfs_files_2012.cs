@@ -3,6 +3,9 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Collections.Generic;
 using System.Linq;
+using DFS0_2012r = EvnoMex.DFS0_2019r;
+using DFS2_2012r = EvnoMex.DFS2_2016r;
+using DFS3_2012r = EvnoMex.DFS3_2016r;
 namespace EvnoMex
 {
 	/// \brief Tool to write sorted series in a new dfs file
