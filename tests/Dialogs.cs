@@ -9,12 +9,14 @@ namespace EvnoMex.Tests
 {
     /// <summary>
     /// Closes the modal message boxes a form shows while a test drives it, answering them with
-    /// Answer, and keeps their texts for the asserts.
+    /// Answer, and keeps their texts for the asserts. File dialogs get FileName typed into their
+    /// name box and confirmed.
     /// </summary>
     public sealed class Dialogs : IDisposable
     {
         public readonly List<string> Texts = new List<string>();
         public DialogResult Answer = DialogResult.Yes;
+        public string FileName;
         private readonly Timer _timer;
 
         public Dialogs()
@@ -29,6 +31,14 @@ namespace EvnoMex.Tests
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
             {
+                if (form.GetType().Name == "DialogForm" && form.Visible && FileName != null)
+                {
+                    object dialog = form.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                    if (!(dialog is FileDialog)) continue;
+                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = FileName;
+                    ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
+                    continue;
+                }
                 if (form.GetType().Name != "MessageBoxForm" || !form.Visible) continue;
                 FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                 Texts.Add((string)text.GetValue(form));
