@@ -88,6 +88,8 @@ namespace EvnoMex
         }
         //--------------------------------------------
 
+        public DFS0_2019r(string FilePath0, string FileName0) : this(FilePath0, FileName0, false) { }
+
         public DFS0_2019r(string FilePath0, string FileName0, bool okClose, int tolerance)
             : this(FilePath0, FileName0, okClose)
         {

@@ -555,6 +555,8 @@ namespace EvnoMex
             }
         }
 
+        public bool CreateEmptyFile(string fileTitle, string appTitle) { return CreateEmptyFile(fileTitle, appTitle, 0, false, false); }
+
         // create an empty file to be filled by builder
         public bool CreateEmptyFile(string fileTitle, string appTitle, int appVersionNo, bool okForceOverWrite, bool okFillNoDataValues)
         {

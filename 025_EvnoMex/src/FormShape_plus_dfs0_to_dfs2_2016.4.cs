@@ -8,6 +8,7 @@ using DHI.Projections;
 using DHI.Generic.MikeZero;
 using DotSpatial.Data;
 using ScottPlot;
+using DFS0_2016r = EvnoMex.DFS0_2019r;
 
 
 // Supported operations:

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
+using DFS0_2016r = EvnoMex.DFS0_2019r;
 
 namespace EvnoMex
 {

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using DotSpatial.Data;
 using DotSpatial.Topology;
 using DHI.Projections;
+using DFS0_2016r = EvnoMex.DFS0_2019r;
 
 namespace EvnoMex
 {
