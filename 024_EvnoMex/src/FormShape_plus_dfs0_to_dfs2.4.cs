@@ -500,7 +500,7 @@ namespace EvnoMex
                                                                             numericUpDown_DEhh.Value.ToString("00") + ":" + numericUpDown_DEmm.Value.ToString("00") + ":" + numericUpDown_DEss.Value.ToString("00"));
                                 // Images go next to the shape file in a folder named after it, not
                                 // in the output folder.
-                                _MHtml.pathHtmlFiles = comboBox_ShpPathIn.Text + "\\" + Path.GetFileNameWithoutExtension(textBox_ShpNameIn.Text) + "_Images\\";
+                                _MHtml.pathHtmlFiles = Path.Combine(comboBox_ShpPathIn.Text, Path.GetFileNameWithoutExtension(textBox_ShpNameIn.Text) + "_Images");
                                 if (!Directory.Exists(_MHtml.pathHtmlFiles))
                                     Directory.CreateDirectory(_MHtml.pathHtmlFiles);
                                 _logfile.WriteLine("Writting html plots ... ");
