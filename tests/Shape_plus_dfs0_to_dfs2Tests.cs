@@ -199,12 +199,8 @@ namespace EvnoMex.Tests
             FormShape_plus_dfs0_to_dfs2 form = new FormShape_plus_dfs0_to_dfs2(new string[0]);
             Ui.Call(form, "button_ShpFileIn_Click", shp);
             Ui.Get<ComboBox>(form, "comboBox_ValueSourceF").SelectedIndex = 1;
-            // what picking grid.dfs2 in the input dfs2 dialog does
-            DFS2_2016r template = Ui.Get<DFS2_2016r>(form, "_dfs2FileIn");
-            template.FilePath = folder;
-            template.FileName = "grid.dfs2";
-            template.ReadHeader(true, false);
-            Ui.Get<CheckBox>(form, "checkBox_Dfs2In").Checked = true;
+            using (new Dialogs { FileName = Path.Combine(folder, "grid.dfs2") }) Ui.Call(form, "button_Dfs2FileIn_Click", null, null);
+            Assert.IsTrue(Ui.Get<CheckBox>(form, "checkBox_Dfs2In").Checked);
             float[,] v = Create(form, 0);
             form.Close();
 
