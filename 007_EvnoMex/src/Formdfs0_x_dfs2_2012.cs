@@ -2,6 +2,8 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
+using DFS0_2012r = EvnoMex.DFS0_2019r;
+using DFS2_2012r = EvnoMex.DFS2_2016r;
 namespace EvnoMex
 {
 	public class Formdfs0_x_dfs2_2012 : System.Windows.Forms.Form
