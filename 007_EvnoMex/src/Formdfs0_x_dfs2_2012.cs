@@ -82,8 +82,8 @@ namespace EvnoMex
 			// and the log is not shown.
 			if( _quietMode = args.Length > 1 )
 			{
-				button_Dfs0FileIn_Click( args[ 0 ] );
-                button_Dfs2FileIn_Click( args[ 1 ] );
+				button_Dfs0FileIn_Click( Path.GetFullPath( args[ 0 ] ) );
+                button_Dfs2FileIn_Click( Path.GetFullPath( args[ 1 ] ) );
                 button_createDfs2_Click( null, null );
                 Close();
 			}
