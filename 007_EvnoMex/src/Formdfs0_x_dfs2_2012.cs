@@ -2,6 +2,8 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
+using DFS0_2012r = EvnoMex.DFS0_2019r;
+using DFS2_2012r = EvnoMex.DFS2_2016r;
 namespace EvnoMex
 {
 	public class Formdfs0_x_dfs2_2012 : System.Windows.Forms.Form
@@ -80,8 +82,8 @@ namespace EvnoMex
 			// and the log is not shown.
 			if( _quietMode = args.Length > 1 )
 			{
-				button_Dfs0FileIn_Click( args[ 0 ] );
-                button_Dfs2FileIn_Click( args[ 1 ] );
+				button_Dfs0FileIn_Click( Path.GetFullPath( args[ 0 ] ) );
+                button_Dfs2FileIn_Click( Path.GetFullPath( args[ 1 ] ) );
                 button_createDfs2_Click( null, null );
                 Close();
 			}
