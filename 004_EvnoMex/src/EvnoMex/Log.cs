@@ -25,7 +25,7 @@ namespace EvnoMex
         {
             Close(false);
             // The folder may be an output folder that the run has not written yet.
-            Directory.CreateDirectory(folder);
+            if (folder.Length > 0) Directory.CreateDirectory(folder);
             _fileName = Path.Combine(folder, Path.GetFileNameWithoutExtension(fileName) + ".log");
             _writer = new StreamWriter(new FileStream(_fileName, FileMode.Create, FileAccess.Write, FileShare.ReadWrite));
             _writer.AutoFlush = true;
