@@ -19,7 +19,7 @@ namespace EvnoMex
         /// Row limit for trial registrations, applied to each shape file separately.
         /// </summary>
         private const int _nMaxPFree = 25; //maximum allowed data points by free trial version
-        private DFS2_2012r _dfs2FilePP;
+        private DFS2_2016r _dfs2FilePP;
         private bool _okChanging;
         private Log _logfile;
         private Registration _currentRegistration;
@@ -46,7 +46,7 @@ namespace EvnoMex
             InitializeComponent();
 
             //file classes that require some initialization
-            _dfs2FilePP = new DFS2_2012r();
+            _dfs2FilePP = new DFS2_2016r();
 
             _okChanging = true;
             _logfile = new Log();
@@ -85,7 +85,7 @@ namespace EvnoMex
             _okEscPressed = false;
             if (_quietMode)
             {
-                button_FilePP_Print_Click(args);
+                button_FilePP_Print_Click(Array.ConvertAll(args, Path.GetFullPath));
                 Close();
             }
         }
@@ -175,7 +175,7 @@ namespace EvnoMex
                 updateComboBox_Path(filePath); //storing the user's file location
 
                 //opening log file and reporting some basic info at the top of the file
-                _logfile.Open(filePath, textBox_NamePP_Print.Text, "Log file created by Process_PP_Print_log_file.exe");
+                _logfile.Open(filePath, textBox_NamePP_Print.Text + ".log", "Log file created by Process_PP_Print_log_file.exe");
                 _logfile.WriteLine("PP_Print.log file name: " + textBox_NamePP_Print.Text);
                 _logfile.WriteLine("File path: " + filePath);
 
