@@ -1633,8 +1633,8 @@ namespace EvnoMex
         private void FormProcess_PP_Print_log_file_FormClosing(
             object sender, FormClosingEventArgs e)
         {
-            // The log is closed without being shown, and usage is recorded whenever the form
-            // closes, including after quiet runs.
+            // The log is closed without being shown, and usage is recorded, when the window
+            // closes. A quiet run closes the form before it has a window, which skips this handler.
             _logfile.Close(false);
             _UT.Record();
         }
