@@ -70,9 +70,9 @@ namespace EvnoMex
             // click them, and the form closes before it is ever shown.
             if (this._quietMode = args.Length != 0)
             {
-                this.button_FileCsv_Click(args[0]);
+                this.button_FileCsv_Click(Path.GetFullPath(args[0]));
                 this.button_CreateDfs0_Click(null, null);
-                this.button_FileSHE_Click(args[1]);
+                this.button_FileSHE_Click(Path.GetFullPath(args[1]));
                 this.button_ModifySHE_Click(null, null);
                 this.Close();
             }
@@ -849,7 +849,7 @@ namespace EvnoMex
                                 {
                                     if (this._logfile != null)
                                     {
-                                        this._logfile.WriteLine("Ending section " + sFindTSE + " at line");
+                                        this._logfile.WriteLine("Ending section " + sFindSectionE + " at line");
                                         this._logfile.WriteLine(sLine);
                                     }
                                 }
