@@ -30,7 +30,7 @@ namespace EvnoMex.Tests
             return new[] { "   [POTEVAPTRANS]" }.Concat(series.SelectMany(s => s)).Concat(new[] { "   EndSect  // POTEVAPTRANS" }).ToArray();
         }
 
-        /// <summary>The value of item 1 at every step, with the step times, of a dfs0 file.</summary>
+        /// <summary>Reads item 1 of every step of a dfs0 file (values and times); the closed file keeps its header.</summary>
         static IDfsFile Open(string path, out float[] values, out double[] times)
         {
             IDfsFile dfs = DfsFileFactory.DfsGenericOpen(path);
