@@ -5,6 +5,7 @@ using System.IO;
 using DHI.Generic.MikeZero;
 using DHI.Generic.MikeZero.DFS;
 using EvnoMex;
+using DFS0_2016r = EvnoMex.DFS0_2019r;
 
 namespace EvnoMex
 {
