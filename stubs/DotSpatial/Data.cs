@@ -105,10 +105,10 @@ namespace DotSpatial.Data
         /// </summary>
         public static IFeatureSet Open(string shpPath)
         {
-            string shp = Files.Need(shpPath);
+            string shp = EGIS.ShapeFileLib.Files.Need(shpPath);
             var fs = new FeatureSet(FeatureType.Unspecified);
             using (FileStream shpStream = File.OpenRead(shp))
-            using (FileStream dbfStream = File.OpenRead(Files.Need(Path.ChangeExtension(shp, ".dbf"))))
+            using (FileStream dbfStream = File.OpenRead(EGIS.ShapeFileLib.Files.Need(Path.ChangeExtension(shp, ".dbf"))))
             using (ShapefileReader reader = Shapefile.OpenRead(shpStream, dbfStream))
             {
                 fs.FeatureType = Kind(reader.ShapeType);
@@ -124,7 +124,7 @@ namespace DotSpatial.Data
                     fs._features.Add(new Feature(coordinates, row));
                 }
             }
-            fs.Projection = ProjectionInfo.Read(Files.Find(Path.ChangeExtension(shp, ".prj")));
+            fs.Projection = ProjectionInfo.Read(EGIS.ShapeFileLib.Files.Find(Path.ChangeExtension(shp, ".prj")));
             return fs;
         }
 
@@ -134,7 +134,7 @@ namespace DotSpatial.Data
         /// </summary>
         public void SaveAs(string fileName, bool overwrite)
         {
-            fileName = Files.Normalise(fileName);
+            fileName = EGIS.ShapeFileLib.Files.Normalise(fileName);
             if (FeatureType != FeatureType.Point) throw new NotSupportedException("Only point feature sets are saved.");
             if (!overwrite && File.Exists(fileName)) throw new IOException("File exists: " + fileName);
             // The served writer's PointZM is the shape type 11, PointZ.

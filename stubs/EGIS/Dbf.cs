@@ -43,7 +43,7 @@ namespace EGIS.ShapeFileLib
 
         public DbfReader(string dbfPath)
         {
-            byte[] b = File.ReadAllBytes(Files.Find(dbfPath));
+            byte[] b = File.ReadAllBytes(Files.Need(dbfPath));
             int count = BitConverter.ToInt32(b, 4);
             int headerLength = BitConverter.ToUInt16(b, 8);
             int recordLength = BitConverter.ToUInt16(b, 10);

@@ -1,4 +1,5 @@
-// Stands in for EGIS.ShapeFileLib (not served): how it finds the files it is given.
+// Part of the stand-ins for EGIS.ShapeFileLib and DotSpatial.Data (not served), compiled into both:
+// how they find the files they are given.
 using System;
 using System.IO;
 
@@ -12,7 +13,10 @@ namespace EGIS.ShapeFileLib
             return Path.DirectorySeparatorChar == '/' ? path.Replace('\\', '/') : path;
         }
 
-        /// <summary>The file, or a file of its folder whose name differs only in case (.DBF, .SHX from Windows).</summary>
+        /// <summary>
+        /// The file, or a file of its folder whose name differs only in case (.DBF, .SHX, .PRJ from
+        /// Windows); null when there is none.
+        /// </summary>
         internal static string Find(string path)
         {
             path = Normalise(path);
@@ -22,7 +26,12 @@ namespace EGIS.ShapeFileLib
             if (Directory.Exists(dir))
                 foreach (string f in Directory.GetFiles(dir))
                     if (string.Equals(Path.GetFileName(f), Path.GetFileName(path), StringComparison.OrdinalIgnoreCase)) return f;
-            throw new FileNotFoundException("File not found: " + path, path);
+            return null;
+        }
+
+        internal static string Need(string path)
+        {
+            return Find(path) ?? throw new FileNotFoundException("File not found: " + path, path);
         }
     }
 }

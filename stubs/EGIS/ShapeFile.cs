@@ -18,7 +18,7 @@ namespace EGIS.ShapeFileLib
 
         public ShapeFile(string shpPath)
         {
-            string shp = Files.Find(shpPath);
+            string shp = Files.Need(shpPath);
             using (FileStream stream = File.OpenRead(shp))
             using (ShpReader reader = Shp.OpenRead(stream, null))
             {

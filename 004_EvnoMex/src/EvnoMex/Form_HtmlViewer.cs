@@ -6,9 +6,9 @@ using System.Windows.Forms;
 namespace EvnoMex
 {
     /// <summary>
-    /// Window showing an html file the tool has written. The page is shown as its text: the
-    /// WebBrowser control renders nothing under Mono, and the chart pages hold mostly the script
-    /// lines of their plots.
+    /// Window showing an html file the tool has written, or a log. The page is shown as its text:
+    /// the WebBrowser control renders nothing under Mono, and the chart pages hold mostly the
+    /// script lines of their plots.
     /// </summary>
     public class Form_HtmlViewer : Form
     {
@@ -29,7 +29,9 @@ namespace EvnoMex
             textBox.WordWrap = false;
             textBox.Dock = DockStyle.Fill;
             textBox.Font = new Font(FontFamily.GenericMonospace, 9);
-            textBox.Text = File.ReadAllText(htmlFile);
+            // The file may still be open for writing (a log that is shown while the run goes on).
+            using (StreamReader reader = new StreamReader(new FileStream(htmlFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                textBox.Text = reader.ReadToEnd();
             form.Controls.Add(textBox);
             form.Show();
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.IO;
-using System.Windows.Forms;
 
 namespace EvnoMex
 {
@@ -56,23 +55,7 @@ namespace EvnoMex
         {
             if (_fileName.Length == 0 || !File.Exists(_fileName)) return;
             Flush();
-            string text;
-            using (StreamReader reader = new StreamReader(new FileStream(_fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
-                text = reader.ReadToEnd();
-
-            Form form = new Form();
-            form.Text = _fileName;
-            form.Size = new Size(700, 500);
-            TextBox textBox = new TextBox();
-            textBox.Multiline = true;
-            textBox.ReadOnly = true;
-            textBox.ScrollBars = ScrollBars.Both;
-            textBox.WordWrap = false;
-            textBox.Dock = DockStyle.Fill;
-            textBox.Font = new Font(FontFamily.GenericMonospace, 9);
-            textBox.Text = text;
-            form.Controls.Add(textBox);
-            form.Show();
+            Form_HtmlViewer.NewHtmlViewer(_fileName, 0, new Size(700, 500), false);
         }
 
         public void Close(bool okDisplay)
