@@ -112,10 +112,14 @@ namespace EvnoMex.Tests
         public void QuietRunSmoothsAndCapsAtThePercentilesOfTheSelectedCells()
         {
             string folder = Ui.NewFolder();
-            string input = WriteDfs2(folder, "rain.dfs2", new eumQuantity(eumItem.eumIRainfall), Grid, Scale(Grid, 2));
+            WriteDfs2(folder, "rain.dfs2", new eumQuantity(eumItem.eumIRainfall), Grid, Scale(Grid, 2));
             // every cell selected but the last one of the last row (smoothed 4)
-            string sel = WriteDfs2(folder, "sel.dfs2", GridCodes, new float[,] { { 1, 1, 1, 1 }, { 2, 2, 2, 2 }, { 1, 1, 1, 0 } });
-            Assert.IsTrue(new FormSmooth_dfs2_files_2016(new[] { input, sel }).IsDisposed);
+            WriteDfs2(folder, "sel.dfs2", GridCodes, new float[,] { { 1, 1, 1, 1 }, { 2, 2, 2, 2 }, { 1, 1, 1, 0 } });
+            // named as on the command line, from their folder
+            string cwd = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = folder;
+            try { Assert.IsTrue(new FormSmooth_dfs2_files_2016(new[] { "rain.dfs2", "sel.dfs2" }).IsDisposed); }
+            finally { Environment.CurrentDirectory = cwd; }
 
             // the 11 selected smoothed values sorted: 0.75 1.5 1.8 2 2.25 3 4.5 5 5.4 6.75 7.5;
             // 95th percentile at position 0.95 * 10 = 9.5, 5th at 0.5
@@ -127,6 +131,94 @@ namespace EvnoMex.Tests
             // the second step, twice the first, gets caps of its own
             Assert.That(ReadDfs2(output, 1), Is.EqualTo(Scale(expected, 2)).Within(1e-5));
             StringAssert.Contains("Number of cells capped above specified value of 7.125 = 1", File.ReadAllText(Path.Combine(folder, "rain_smoothed_1_capped.log")));
+        }
+
+        [Test]
+        public void EachWeightingGivesTheHandComputedMean()
+        {
+            string input = WriteDfs2(Ui.NewFolder(), "g.dfs2", new eumQuantity(eumItem.eumIRainfall), new float[,] { { 0, 0, 0 }, { 0, 10, 0 }, { 0, 0, 0 } });
+            FormSmooth_dfs2_files_2016 form = Open(input);
+            // 1/r, radius 1: the cell itself weighs 1 / 0.25 = 4, its side neighbours 1
+            Set(form, "comboBox_AvgSelect", 1);
+            float side = 10 / 7f, centre = 40 / 8f;
+            Assert.That(Write(form, input, "_smoothed_1.dfs2"), Is.EqualTo(new[,] { { 0, side, 0 }, { side, centre, side }, { 0, side, 0 } }).Within(1e-5));
+            // 1/r^2, radius 1.5 takes the diagonals in (weight 1/2); central radius 0.5: weight 4
+            Set(form, "comboBox_AvgSelect", 2);
+            Set(form, "textBox_Radius", "1.5");
+            Set(form, "textBox_RadiusCenCell", "0.5");
+            float corner = 5 / 6.5f;
+            side = 10 / 8f;
+            centre = 40 / 10f;
+            Assert.That(Write(form, input, "_smoothed_1.5.dfs2"), Is.EqualTo(new[,] { { corner, side, corner }, { side, centre, side }, { corner, side, corner } }).Within(1e-5));
+            form.Close();
+        }
+
+        [Test]
+        public void NoDataCellsAreLeftOutOfTheMeansAndFilledOnlyOnRequest()
+        {
+            string input = WriteDfs2(Ui.NewFolder(), "g.dfs2", new eumQuantity(eumItem.eumIRainfall),
+                new float[,] { { 1, ND, 3, ND }, { 4, 5, ND, ND }, { ND, 8, 9, ND } });
+            FormSmooth_dfs2_files_2016 form = Open(input);
+            Assert.That(Write(form, input, "_smoothed_1.dfs2"), Is.EqualTo(new[,]
+                { { 2.5f, ND, 3, ND }, { 10 / 3f, 17 / 3f, ND, ND }, { ND, 22 / 3f, 8.5f, ND } }).Within(1e-5));
+
+            // filling turns the caps off; a NoData cell without valid side neighbours stays NoData
+            Set(form, "checkBox_CapHigher", true);
+            Set(form, "checkBoxNoData", true);
+            Assert.IsFalse(Ui.Get<CheckBox>(form, "checkBox_CapHigher").Checked);
+            Assert.AreEqual("Fill gaps in dfs2 file", Ui.Get<Button>(form, "button_Write").Text);
+            Assert.That(Write(form, input, "_filled_1.dfs2"), Is.EqualTo(new[,]
+                { { 1, 3, 3, 3 }, { 4, 5, 17 / 3f, ND }, { 6, 8, 9, 9 } }).Within(1e-5));
+            form.Close();
+        }
+
+        [Test]
+        public void CapsByValuePercentileAndMedianFactorWithAndWithoutSelection()
+        {
+            string folder = Ui.NewFolder();
+            string input = WriteDfs2(folder, "g.dfs2", new eumQuantity(eumItem.eumIRainfall), new float[,] { { 1, 2, 3, 4, 5 }, { 6, 7, 8, 9, ND } });
+            // the first row selected
+            string sel = WriteDfs2(folder, "sel.dfs2", GridCodes, new float[,] { { 1, 1, 1, 1, 1 }, { 0, 0, 0, 0, 0 } });
+            FormSmooth_dfs2_files_2016 form = Open(input);
+            // radius 0 leaves the values as they are
+            Set(form, "textBox_Radius", "0");
+            Assert.AreEqual(new[,] { { 1, 2, 3, 4, 5 }, { 6, 7, 8, 8, ND } }, Cap(form, input, "8", 0, null, 0));
+            // 75th and 25th percentiles of 1..9 (positions 6 and 2) and of 1..5 (positions 3 and 1)
+            Assert.AreEqual(new[,] { { 3, 3, 3, 4, 5 }, { 6, 7, 7, 7, ND } }, Cap(form, input, "75", 1, "25", 1));
+            Assert.AreEqual(new[,] { { 2, 2, 3, 4, 4 }, { 4, 4, 4, 4, ND } }, Cap(form, input, "75", 1, "25", 1, sel));
+            // 1.2 and 0.5 times the median: 5 of all the valid cells, 3 of the selected ones
+            Assert.AreEqual(new[,] { { 2.5f, 2.5f, 3, 4, 5 }, { 6, 6, 6, 6, ND } }, Cap(form, input, "1.2", 2, "0.5", 2));
+            Assert.That(Cap(form, input, "1.2", 2, "0.5", 2, sel), Is.EqualTo(new[,] { { 1.5f, 2, 3, 3.6f, 3.6f }, { 3.6f, 3.6f, 3.6f, 3.6f, ND } }).Within(1e-5));
+            form.Close();
+        }
+
+        [Test]
+        public void WideGridKeepsTheTrialBlockAndNeedsASelectionOfItsSize()
+        {
+            string folder = Ui.NewFolder();
+            float[,] ones = new float[1, 51];
+            for (int x = 0; x < 51; x++) ones[0, x] = 1;
+            string input = WriteDfs2(folder, "g.dfs2", new eumQuantity(eumItem.eumIRainfall), ones);
+            string sel = WriteDfs2(folder, "sel.dfs2", GridCodes, Grid);
+            FormSmooth_dfs2_files_2016 form = Open(input);
+            using (Dialogs d = new Dialogs())
+            {
+                float[,] v = Write(form, input, "_smoothed_1.dfs2");
+                Assert.AreEqual(1, v[0, 49]);
+                Assert.AreEqual(ND, v[0, 50]);
+                Assert.AreEqual(new[] { "Only the first 50x50 values were saved." }, d.Texts);
+
+                d.Texts.Clear();
+                Set(form, "checkBox_CapHigher", true);
+                Set(form, "comboBox_CapHigher", 1);
+                Set(form, "checkBox_InSel", true);
+                Ui.Call(form, "button_FileInSel_Click", sel);
+                File.Delete(Path.Combine(folder, "g_smoothed_1_capped.dfs2"));
+                Ui.Call(form, "button_Write_Click", null, null);
+                Assert.AreEqual(new[] { "Please enter a valid selection grid with the same number of rows and columns." + Environment.NewLine + "(nX,nY) = (51,1) != (4,3)" }, d.Texts);
+                Assert.IsFalse(File.Exists(Path.Combine(folder, "g_smoothed_1_capped.dfs2")));
+            }
+            form.Close();
         }
     }
 }

@@ -24,8 +24,9 @@ namespace EvnoMex
         public void Open(string folder, string fileName, string title)
         {
             Close(false);
-            // The folder may be an output folder that the run has not written yet.
-            Directory.CreateDirectory(folder);
+            // The folder may be an output folder that the run has not written yet; an empty one
+            // (a file named without its folder) is the current folder.
+            if (folder.Length > 0) Directory.CreateDirectory(folder);
             _fileName = Path.Combine(folder, Path.GetFileNameWithoutExtension(fileName) + ".log");
             _writer = new StreamWriter(new FileStream(_fileName, FileMode.Create, FileAccess.Write, FileShare.ReadWrite));
             _writer.AutoFlush = true;
