@@ -7,6 +7,7 @@ using DHI.Generic.MikeZero;
 using DHI.Generic.MikeZero.DFS;
 using DHI.Generic.MikeZero.DFS.dfs123;
 using DHI.Generic.Cartography;
+using DFS2_2012r = EvnoMex.DFS2_2016r;
 
 namespace EvnoMex
 {
