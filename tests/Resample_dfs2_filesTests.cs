@@ -59,6 +59,32 @@ namespace EvnoMex.Tests
             return f;
         }
 
+        static FormResample_dfs2_files Open(string path)
+        {
+            FormResample_dfs2_files form = new FormResample_dfs2_files(new string[0]);
+            Ui.Call(form, "button_FileIn_Click", path);
+            return form;
+        }
+
+        static void Type(FormResample_dfs2_files form, string box, object text)
+        {
+            Ui.Get<TextBox>(form, "textBox_" + box + "Out").Text = text.ToString();
+        }
+
+        /// <summary>Writes the output and gives its first item at the first step, rows from the south.</summary>
+        static float[][] Save(FormResample_dfs2_files form, string input)
+        {
+            Ui.Call(form, "button_Write_Click", null, null);
+            DFS2_2016r f = Read(Path.ChangeExtension(input, null) + "_resampled.dfs2", 0, 0);
+            return Enumerable.Range(0, f.nY).Select(kY => Enumerable.Range(0, f.nX).Select(kX => f.Values[kY, kX]).ToArray()).ToArray();
+        }
+
+        // 4 x 3 cells of 1000 m from (315000, 6118000), 2 a column and 100 a row, cell (1, 1) NoData
+        static string Small(params int[] items)
+        {
+            return WriteDfs2(Ui.NewFolder(), "small.dfs2", 315000, 6118000, 1000, 4, 3, -9999, (x, y) => x == 1 && y == 1 ? -9999 : 2 * x + 100 * y, items);
+        }
+
         [Test]
         public void QuietRunResamplesEveryItemAndStepOntoTheFixedGrid()
         {
@@ -88,6 +114,68 @@ namespace EvnoMex.Tests
                         Assert.AreEqual(kept ? 2 * x + 100 * y + 1000 + 10000 * t : -1e-35f, bilinear.Values[kY, kX], 1e-2);
                     }
             }
+        }
+
+        [Test]
+        public void OutputGridLoadedFromAnotherDfs2()
+        {
+            string path = Small(Elevation);
+            string other = WriteDfs2(Path.GetDirectoryName(path), "other.dfs2", 315250, 6118250, 1500, 2, 2, -9, (x, y) => 0, GridCodes);
+            FormResample_dfs2_files form = Open(path);
+            using (Dialogs d = new Dialogs { FileName = other })
+                Ui.Call(form, "button_Load_Click", null, null);
+            Assert.AreEqual(new[] { "315250", "6118250", "1500", "2", "2", "-9" },
+                new[] { "easting", "northing", "cellsize", "nX", "nY", "NoData" }.Select(b => Ui.Get<TextBox>(form, "textBox_" + b + "Out").Text));
+            // bilinear between the cell centres; the NoData cell (1, 1) is left out of the first
+            // cell's corners: (0 + 2 + 100) / 3
+            Assert.That(Save(form, path), Is.EqualTo(new[] { new[] { 34f, 54 }, new[] { 201f, 204 } }).Within(1e-3));
+            DFS2_2016r written = Read(Path.Combine(Path.GetDirectoryName(path), "small_resampled.dfs2"), 0, 0);
+            Assert.AreEqual(new double[] { 315250, 6118250, 1500, -9 }, new[] { Math.Round(written.Easting, 3), Math.Round(written.Northing, 3), written.dX, written.NoDataValue });
+            form.Close();
+        }
+
+        [Test]
+        public void OriginAsLonLatThenAsEastingNorthing()
+        {
+            string path = Small(GridCodes);
+            FormResample_dfs2_files form = Open(path);
+            Type(form, "lon", 3);
+            Type(form, "lat", 48);
+            Assert.AreEqual(R * 3 * Math.PI / 180, double.Parse(Ui.Get<TextBox>(form, "textBox_eastingOut").Text), 1e-3);
+            Assert.AreEqual(R * Math.Log(Math.Tan(69 * Math.PI / 180)), double.Parse(Ui.Get<TextBox>(form, "textBox_northingOut").Text), 1e-3);
+            // one cell to the north-east of the input's origin
+            Type(form, "easting", 316000);
+            Type(form, "northing", 6119000);
+            Assert.AreEqual(Lon(316000), double.Parse(Ui.Get<TextBox>(form, "textBox_lonOut").Text), 1e-9);
+            Assert.AreEqual(Lat(6119000), double.Parse(Ui.Get<TextBox>(form, "textBox_latOut").Text), 1e-9);
+            Type(form, "nX", 3);
+            Type(form, "nY", 2);
+            Ui.Get<CheckBox>(form, "checkBox_Extrapolation").Checked = false;
+            // the output's cells are the input's, one row and column on (cell (1, 1) NoData)
+            Assert.AreEqual(new[] { new[] { -9999f, 104, 106 }, new[] { 202f, 204, 206 } }, Save(form, path));
+            form.Close();
+        }
+
+        [Test]
+        public void NoDataCellAndCellsOutsideTheInputWithAndWithoutExtrapolation()
+        {
+            string path = Small(GridCodes);
+            FormResample_dfs2_files form = Open(path);
+            // one column more to the east
+            Type(form, "nX", 5);
+            Ui.Get<CheckBox>(form, "checkBox_Extrapolation").Checked = false;
+            Assert.AreEqual(new[] { new[] { 0f, 2, 4, 6, -9999 }, new[] { 100f, -9999, 104, 106, -9999 }, new[] { 200f, 202, 204, 206, -9999 } }, Save(form, path));
+            Ui.Get<CheckBox>(form, "checkBox_Extrapolation").Checked = true;
+            float[][] v;
+            using (Dialogs d = new Dialogs())
+            {
+                v = Save(form, path);
+                StringAssert.StartsWith("Do you want to overwrite the file small_resampled.dfs2", d.Texts.Single());
+            }
+            // the new column copies its west neighbour; the NoData cell one of its four neighbours
+            Assert.AreEqual(new[] { 6f, 106, 206 }, v.Select(r => r[4]));
+            CollectionAssert.Contains(new[] { 2f, 100, 104, 202 }, v[1][1]);
+            form.Close();
         }
     }
 }
