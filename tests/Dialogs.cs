@@ -78,6 +78,15 @@ namespace EvnoMex.Tests
             return m.Invoke(form, args);
         }
 
+        /// <summary>Starts a form in folder, as a program started there with the file names typed as listed.</summary>
+        public static T InFolder<T>(string folder, Func<T> start)
+        {
+            string cwd = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = folder;
+            try { return start(); }
+            finally { Environment.CurrentDirectory = cwd; }
+        }
+
         public static string NewFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), "evnomex_" + Guid.NewGuid().ToString("N"));

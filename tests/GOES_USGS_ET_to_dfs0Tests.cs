@@ -118,10 +118,7 @@ namespace EvnoMex.Tests
             string[] she = PotEvap(Series(2, 102), Series(1, 101));
             Write(folder, "model.she", she);
             // bare file names, as typed in the folder
-            string current = Directory.GetCurrentDirectory();
-            Directory.SetCurrentDirectory(folder);
-            try { QuietRun("et.csv", "model.she", 0); }
-            finally { Directory.SetCurrentDirectory(current); }
+            Ui.InFolder(folder, () => QuietRun("et.csv", "model.she", 0));
 
             // only [TIME_SERIES_1] is looked for first: [TIME_SERIES_2] before it is passed over
             she[11] = "               FILE_NAME = |" + Path.Combine(".", "101.dfs0") + "|";

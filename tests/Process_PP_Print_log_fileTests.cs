@@ -94,19 +94,11 @@ namespace EvnoMex.Tests
             WriteGrid(folder, Utm, -81, 0);
             WriteLog(folder, RiverLinks, Flooding, Drainage);
             WriteRes11(folder);
-            string cwd = Environment.CurrentDirectory;
-            Environment.CurrentDirectory = folder;      // the names as typed in the data folder
-            try
+            using (Dialogs d = new Dialogs())
             {
-                using (Dialogs d = new Dialogs())
-                {
-                    Assert.IsTrue(new FormProcess_PP_Print_log_file_2012(new[] { "model_PP_Print.log", "model.res11" }).IsDisposed);
-                    Assert.IsEmpty(d.Texts);
-                }
-            }
-            finally
-            {
-                Environment.CurrentDirectory = cwd;
+                // the names as typed in the data folder
+                Assert.IsTrue(Ui.InFolder(folder, () => new FormProcess_PP_Print_log_file_2012(new[] { "model_PP_Print.log", "model.res11" })).IsDisposed);
+                Assert.IsEmpty(d.Texts);
             }
 
             // links on the west and south cell edges

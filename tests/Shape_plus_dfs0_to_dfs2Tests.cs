@@ -98,8 +98,8 @@ namespace EvnoMex.Tests
             string shp = WriteStations(folder, new[] { 501025.0, 503025, 502025 }, new[] { 2802025.0, 2802525, 2804025 }, new[] { 1.0, 2, 3 }, Utm17);
             for (int i = 0; i < 3; i++) WriteDfs0(folder, "st" + (i + 1), Series(10 * (i + 1)));
 
-            FormShape_plus_dfs0_to_dfs2 form = new FormShape_plus_dfs0_to_dfs2(new[] { shp, Path.Combine(folder, "st1.dfs0") });
-            Assert.IsTrue(form.IsDisposed);
+            // the names as typed in the data folder
+            Assert.IsTrue(Ui.InFolder(folder, () => new FormShape_plus_dfs0_to_dfs2(new[] { Path.GetFileName(shp), "st1.dfs0" })).IsDisposed);
 
             DFS2_2016r dfs2 = ReadDfs2(Path.Combine(folder, "stations.dfs2"));
             Assert.AreEqual(new object[] { 23, 23, 100f, 500900.0, 2801900.0, 32, Start, Start.AddDays(31) },

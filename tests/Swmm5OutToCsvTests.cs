@@ -50,8 +50,8 @@ namespace EvnoMex.Tests
         public void QuietRunWritesNodeDepthsOfTheFirstNode()
         {
             string path = WriteOut(Ui.NewFolder());
-            FormSwmm5OutToCsv form = new FormSwmm5OutToCsv(new[] { path });
-            Assert.IsTrue(form.IsDisposed);
+            // the name as typed in the data folder
+            Assert.IsTrue(Ui.InFolder(Path.GetDirectoryName(path), () => new FormSwmm5OutToCsv(new[] { "model.out" })).IsDisposed);
 
             string[] csv = File.ReadAllLines(Path.Combine(Path.GetDirectoryName(path), "model_Node_Depth.csv"));
             Assert.AreEqual("Time,J1", csv[0]);

@@ -111,12 +111,9 @@ namespace EvnoMex.Tests
             WriteDfs0(folder, 0, 1, 2);
             WriteDfs2(folder, 51);
             // the names as given on the command line, in the current folder
-            string cwd = Environment.CurrentDirectory;
-            Environment.CurrentDirectory = folder;
             using (Dialogs d = new Dialogs())
             {
-                try { Assert.IsTrue(new Formdfs0_x_dfs2_2012(new[] { "s.dfs0", "g.dfs2" }).IsDisposed); }
-                finally { Environment.CurrentDirectory = cwd; }
+                Assert.IsTrue(Ui.InFolder(folder, () => new Formdfs0_x_dfs2_2012(new[] { "s.dfs0", "g.dfs2" })).IsDisposed);
                 Assert.AreEqual(new[] { "Only the first 50x50 values were saved." }, d.Texts);
             }
 

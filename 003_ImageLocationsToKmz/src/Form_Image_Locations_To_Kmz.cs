@@ -66,7 +66,7 @@ namespace Image_Locations_To_Kmz
             {
                 _quietMode = true;
 
-                button_ShpFileIn_Click_1(args[0]);
+                button_ShpFileIn_Click_1(Path.GetFullPath(args[0]));
                 checkBox_shp.Checked = true;
                 button_createShapeF_Click(null, null);
 

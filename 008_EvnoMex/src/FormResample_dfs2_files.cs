@@ -80,7 +80,7 @@ namespace EvnoMex
             _okEscPressed = false;
             if (args.Length > 0)
             {
-                button_FileIn_Click(args[0]);
+                button_FileIn_Click(Path.GetFullPath(args[0]));
                 textBox_eastingOut.Text = "320000";
                 textBox_northingOut.Text = "6123000";
                 textBox_cellsizeOut.Text = "450";

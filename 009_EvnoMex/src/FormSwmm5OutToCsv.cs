@@ -65,7 +65,7 @@ namespace EvnoMex
 
             if (args.Length>0)
             {
-                button_button_OutFileIn_Click(args[0]);
+                button_button_OutFileIn_Click(Path.GetFullPath(args[0]));
                 button_createCsv_Click(null, null);
                 // Close is called inside the constructor, before the form is shown.
                 this.Close();

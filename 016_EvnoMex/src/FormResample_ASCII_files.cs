@@ -85,7 +85,7 @@ namespace EvnoMex
             // the values in _ASCIIfileOut and clear OkValues.
             if (_quietMode = (args.Length > 0))
             {
-                button_FileIn_Click(args[0]);
+                button_FileIn_Click(Path.GetFullPath(args[0]));
                 textBox_ncolsOut.Text = "30";
                 textBox_nrowsOut.Text = "40";
                 textBox_cellsizeOut.Text = "10";

@@ -233,12 +233,12 @@ namespace EvnoMex
             // file has been created.
             if (_quietMode = args.Length > 0)        //Quiet mode
             {
-                button_ShpFileIn_Click(args[0]);
+                button_ShpFileIn_Click(Path.GetFullPath(args[0]));
                     // The name option must be set after the shape file has loaded, because loading
                     // refills comboBox_dfs0Name from the attribute columns. Index 2 therefore
                     // assumes the shape file has at least three columns.
                     checkBox_dfs0Name.Checked=true;    comboBox_dfs0Name.SelectedIndex=2;
-                button_Dfs0FileIn_Click(args[1]);
+                button_Dfs0FileIn_Click(Path.GetFullPath(args[1]));
                     checkBox_ConvertUnitsSI.Checked=true;
                     textBox_gapDays.Text="1";
                     checkBox_CheckNoData.Checked = false;
