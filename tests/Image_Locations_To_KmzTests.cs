@@ -22,10 +22,12 @@ namespace EvnoMex.Tests
         /// <summary>
         /// Writes an 8x8 JPEG. Unless exif is false it carries an EXIF block: the date
         /// 2019:07:14 10:20:30, the orientation and, when gps is given ("N d m s W d m s"), the GPS
-        /// references, degrees/minutes/seconds and the altitude 250.5 m above sea level.
+        /// references, degrees/minutes/seconds and the altitude 250.5 m above sea level; its numbers
+        /// in little-endian ("II") order, or big-endian ("MM") when bigEndian is set.
         /// </summary>
-        static string Jpeg(string folder, string name, ushort orientation = 1, string gps = null, bool exif = true)
+        static string Jpeg(string folder, string name, ushort orientation = 1, string gps = null, bool exif = true, bool bigEndian = false)
         {
+            Func<long, int, byte[]> num = (v, size) => Num(v, size, bigEndian);
             MemoryStream jpeg = new MemoryStream();
             using (Bitmap b = new Bitmap(8, 8)) b.Save(jpeg, ImageFormat.Jpeg);
             byte[] image = jpeg.ToArray();
@@ -35,17 +37,17 @@ namespace EvnoMex.Tests
                 w.Write(image, 0, 2);
                 if (exif)
                 {
-                    var ifd0 = new List<(ushort, ushort, int, byte[])> { (0x0112, 3, 1, BitConverter.GetBytes(orientation)), (0x0132, 2, 20, Encoding.ASCII.GetBytes("2019:07:14 10:20:30\0")) };
+                    var ifd0 = new List<(ushort, ushort, int, byte[])> { (0x0112, 3, 1, num(orientation, 2)), (0x0132, 2, 20, Encoding.ASCII.GetBytes("2019:07:14 10:20:30\0")) };
                     int gpsAt = 8 + 2 + 12 * (ifd0.Count + 1) + 4 + 20;
-                    if (gps != null) ifd0.Add((0x8825, 4, 1, BitConverter.GetBytes(gpsAt)));
-                    byte[] tiff = Encoding.ASCII.GetBytes("II*\0").Concat(BitConverter.GetBytes(8)).Concat(Ifd(8, ifd0)).ToArray();
+                    if (gps != null) ifd0.Add((0x8825, 4, 1, num(gpsAt, 4)));
+                    byte[] tiff = Encoding.ASCII.GetBytes(bigEndian ? "MM" : "II").Concat(num(42, 2)).Concat(num(8, 4)).Concat(Ifd(8, ifd0, num)).ToArray();
                     if (gps != null)
                     {
                         string[] g = gps.Split(' ');
                         tiff = tiff.Concat(Ifd(gpsAt, new List<(ushort, ushort, int, byte[])> {
-                            (1, 2, 2, Encoding.ASCII.GetBytes(g[0] + "\0")), (2, 5, 3, Dms(g, 1)),
-                            (3, 2, 2, Encoding.ASCII.GetBytes(g[4] + "\0")), (4, 5, 3, Dms(g, 5)),
-                            (5, 1, 1, new byte[] { 0 }), (6, 5, 1, Rational(2505, 10)) })).ToArray();
+                            (1, 2, 2, Encoding.ASCII.GetBytes(g[0] + "\0")), (2, 5, 3, Dms(g, 1, num)),
+                            (3, 2, 2, Encoding.ASCII.GetBytes(g[4] + "\0")), (4, 5, 3, Dms(g, 5, num)),
+                            (5, 1, 1, new byte[] { 0 }), (6, 5, 1, Rational(2505, 10, num)) }, num)).ToArray();
                     }
                     w.Write(new byte[] { 0xFF, 0xE1, (byte)((tiff.Length + 8) >> 8), (byte)(tiff.Length + 8) });
                     w.Write(Encoding.ASCII.GetBytes("Exif\0\0"));
@@ -57,29 +59,31 @@ namespace EvnoMex.Tests
         }
 
         /// <summary>A TIFF directory at offset start: its entries, then the values longer than 4 bytes.</summary>
-        static byte[] Ifd(int start, List<(ushort tag, ushort type, int count, byte[] value)> entries)
+        static byte[] Ifd(int start, List<(ushort tag, ushort type, int count, byte[] value)> entries, Func<long, int, byte[]> num)
         {
-            MemoryStream m = new MemoryStream();
-            BinaryWriter w = new BinaryWriter(m);
-            List<byte> data = new List<byte>();
-            w.Write((ushort)entries.Count);
+            List<byte> m = new List<byte>(num(entries.Count, 2)), data = new List<byte>();
             foreach (var e in entries)
             {
-                w.Write(e.tag); w.Write(e.type); w.Write(e.count);
-                if (e.value.Length <= 4) w.Write(e.value.Concat(new byte[4 - e.value.Length]).ToArray());
-                else { w.Write(start + 2 + 12 * entries.Count + 4 + data.Count); data.AddRange(e.value); }
+                m.AddRange(num(e.tag, 2).Concat(num(e.type, 2)).Concat(num(e.count, 4)));
+                if (e.value.Length <= 4) m.AddRange(e.value.Concat(new byte[4 - e.value.Length]));
+                else { m.AddRange(num(start + 2 + 12 * entries.Count + 4 + data.Count, 4)); data.AddRange(e.value); }
             }
-            w.Write(0);
-            w.Write(data.ToArray());
-            return m.ToArray();
+            return m.Concat(num(0, 4)).Concat(data).ToArray();
         }
 
-        static byte[] Dms(string[] g, int i)
+        static byte[] Dms(string[] g, int i, Func<long, int, byte[]> num)
         {
-            return Rational(int.Parse(g[i]), 1).Concat(Rational(int.Parse(g[i + 1]), 1)).Concat(Rational((int)Math.Round(double.Parse(g[i + 2], System.Globalization.CultureInfo.InvariantCulture) * 100), 100)).ToArray();
+            return Rational(int.Parse(g[i]), 1, num).Concat(Rational(int.Parse(g[i + 1]), 1, num)).Concat(Rational((int)Math.Round(double.Parse(g[i + 2], System.Globalization.CultureInfo.InvariantCulture) * 100), 100, num)).ToArray();
         }
 
-        static byte[] Rational(int n, int d) { return BitConverter.GetBytes(n).Concat(BitConverter.GetBytes(d)).ToArray(); }
+        static byte[] Rational(int n, int d, Func<long, int, byte[]> num) { return num(n, 4).Concat(num(d, 4)).ToArray(); }
+
+        /// <summary>The size lowest bytes of v, least significant first, or most significant first when bigEndian.</summary>
+        static byte[] Num(long v, int size, bool bigEndian)
+        {
+            byte[] b = BitConverter.GetBytes(v).Take(size).ToArray();
+            return bigEndian ? Enumerable.Reverse(b).ToArray() : b;
+        }
 
         static string Kml(string folder)
         {
@@ -107,8 +111,8 @@ namespace EvnoMex.Tests
             double[] at = first == "a.jpg" ? new[] { -79.9822222, 40.44615 } : new[] { 151.21, -33.86 };
             string coordinates = first == "a.jpg" ? "-79.982222,40.44615,250.5" : "151.21,-33.86,250.5";
 
-            Form_Image_Locations_To_Kmz form = new Form_Image_Locations_To_Kmz(new[] { folder });
-            Assert.IsTrue(form.IsDisposed);
+            // the folder named from the one above it
+            Assert.IsTrue(Ui.InFolder(Path.GetDirectoryName(folder), () => new Form_Image_Locations_To_Kmz(new[] { Path.GetFileName(folder) })).IsDisposed);
 
             Assert.AreEqual(new[] { Path.GetFileNameWithoutExtension(first) + " 0 " + coordinates }, Placemarks(Kml(folder)));
             ShapeFile shp = new ShapeFile(Path.Combine(folder, "Image_Locations.shp"));
@@ -151,6 +155,17 @@ namespace EvnoMex.Tests
                 new Form_Image_Locations_To_Kmz(new[] { folder });
                 Assert.AreEqual("turned " + turn[1], string.Join(" ", Placemarks(Kml(folder)).Single().Split(' ').Take(2)));
             }
+        }
+
+        [Test]
+        public void BigEndianExifIsReadInItsOwnByteOrder()
+        {
+            string folder = Ui.NewFolder();
+            Jpeg(folder, "mm.jpg", 6, "N 40 26 46.3 W 79 56 56", bigEndian: true);
+            new Form_Image_Locations_To_Kmz(new[] { folder });
+            Assert.AreEqual(new[] { "mm 90 -79.948889,40.446194,250.5" }, Placemarks(Kml(folder)));
+            ShapeFile shp = new ShapeFile(Path.Combine(folder, "Image_Locations.shp"));
+            Assert.AreEqual(new[] { (-79.948889).ToString(), 40.446194.ToString(), 250.5.ToString() }, shp.GetAttributeFieldValues(0).Skip(2).Select(v => Math.Round(double.Parse(v), 6).ToString()));
         }
 
         [Test]

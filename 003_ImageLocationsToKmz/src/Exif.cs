@@ -17,6 +17,7 @@ namespace Image_Locations_To_Kmz
 			
 		private bool okLat, okLong, okNS,okEW,okAlt,okSL,okDate,okRotate;
 		private int Rotate;
+		private bool bigEndian;
 
         private System.Drawing.Image Img;
 		
@@ -47,6 +48,7 @@ namespace Image_Locations_To_Kmz
 				 
                 // Read from the file by name: Mono's System.Drawing gives no EXIF properties for an image read from a stream.
                 Img = System.Drawing.Image.FromFile(fileName);
+                bigEndian = FileOrderBigEndian(fileName);
                 string dt = "";
                 
 				// Only the first byte is kept, which is a single reference letter.
@@ -58,20 +60,20 @@ namespace Image_Locations_To_Kmz
 				// A shorter value throws and clears okDate.
 				try{for (int k=0;k<0x13;k++ ) dt = dt + System.Text.Encoding.ASCII.GetString(new byte[]{Img.GetPropertyItem(0x0132).Value[k]}) ;Date = dt.Split(new char[]{':',' '});}
 				catch (System.Exception) { okDate = false;}
-				try{ latitude = GetLatitudeAndLongitude(Img.GetPropertyItem(0x0002));} 
+				try{ latitude = GetLatitudeAndLongitude(Img.GetPropertyItem(0x0002), bigEndian);} 
 				catch (System.Exception) { okLat = false;}
-				try {longitude = GetLatitudeAndLongitude(Img.GetPropertyItem(0x0004));}
+				try {longitude = GetLatitudeAndLongitude(Img.GetPropertyItem(0x0004), bigEndian);}
 				catch (System.Exception) { okLong = false;}
 				// The division is done in double, so a zero denominator yields infinity or NaN
 				// rather than throwing.
-				try {altitude = Convert.ToDouble(BitConverter.ToUInt32(Img.GetPropertyItem(0x0006).Value, 0)) / Convert.ToDouble(BitConverter.ToUInt32(Img.GetPropertyItem(0x0006).Value, 4));}
+				try {altitude = Convert.ToDouble(ToUInt(Img.GetPropertyItem(0x0006).Value, 0, 4, bigEndian)) / Convert.ToDouble(ToUInt(Img.GetPropertyItem(0x0006).Value, 4, 4, bigEndian));}
 				catch (System.Exception) { okAlt = false;}
 				// A byte of 0 means above sea level, and any other value means below.
 				try {SL =        (Img.GetPropertyItem(0x0005).Value[0]==0?"ASL":"BSL");}
 				catch (System.Exception) { okSL = false;}
 				try 
 				{
-                    UInt16 orient = System.BitConverter.ToUInt16(Img.GetPropertyItem(0x0112).Value, 0);
+                    UInt16 orient = (UInt16)ToUInt(Img.GetPropertyItem(0x0112).Value, 0, 2, bigEndian);
 					// Orientation 8 maps to 270, 6 to 90 and 3 to 180. Every other value,
 					// including mirrored ones, maps to 0.
 					Rotate = orient==8?270:(orient==6?90:(orient==3?180:0));
@@ -89,15 +91,28 @@ namespace Image_Locations_To_Kmz
 			return errno;
 
         }
-		private static double? GetLatitudeAndLongitude(System.Drawing.Imaging.PropertyItem propItem)
+		// Mono hands a JPEG's EXIF values in the file's byte order, GDI+ on Windows in the machine's (little-endian).
+		private static bool FileOrderBigEndian(string fN)
+		{
+			byte[] head = new byte[65536];
+			using (FileStream fs = File.OpenRead(fN)) Array.Resize(ref head, fs.Read(head, 0, head.Length));
+			return Type.GetType("Mono.Runtime") != null && Encoding.GetEncoding(28591).GetString(head).Contains("Exif\0\0MM");
+		}
+		private static UInt32 ToUInt(byte[] value, int start, int size, bool bigEndian)
+		{
+			UInt32 u = 0;
+			for (int k = 0; k < size; k++) u |= (UInt32)value[start + k] << 8 * (bigEndian ? size - 1 - k : k);
+			return u;
+		}
+		private static double? GetLatitudeAndLongitude(System.Drawing.Imaging.PropertyItem propItem, bool bigEndian)
         {
             try {
-                UInt32 degreesNumerator = BitConverter.ToUInt32(propItem.Value, 0);
-                UInt32 degreesDenominator = BitConverter.ToUInt32(propItem.Value, 4);
-                UInt32 minutesNumerator = BitConverter.ToUInt32(propItem.Value, 8);
-                UInt32 minutesDenominator = BitConverter.ToUInt32(propItem.Value, 12);
-                UInt32 secondsNumerator = BitConverter.ToUInt32(propItem.Value, 16);
-                UInt32 secondsDenominator = BitConverter.ToUInt32(propItem.Value, 20);
+                UInt32 degreesNumerator = ToUInt(propItem.Value, 0, 4, bigEndian);
+                UInt32 degreesDenominator = ToUInt(propItem.Value, 4, 4, bigEndian);
+                UInt32 minutesNumerator = ToUInt(propItem.Value, 8, 4, bigEndian);
+                UInt32 minutesDenominator = ToUInt(propItem.Value, 12, 4, bigEndian);
+                UInt32 secondsNumerator = ToUInt(propItem.Value, 16, 4, bigEndian);
+                UInt32 secondsDenominator = ToUInt(propItem.Value, 20, 4, bigEndian);
 
             // Each of the three parts is a 32-bit numerator/denominator pair. For example 40/1,
             // 26/1 and 4614/100 give 40 + 26/60 + 46.14/3600 ≈ 40.4462 degrees.
