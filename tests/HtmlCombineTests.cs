@@ -15,8 +15,8 @@ namespace EvnoMex.Tests
 
         /// <summary>
         /// Writes &lt;folder&gt;/&lt;name&gt;.html in the layout MSHEhtml reads: per graph a name
-        /// anchor, two titles, the TSPlot object, its period and one series (&lt;name&gt;.dfs0, item =
-        /// graph number) and the back link.
+        /// anchor, two titles, the TSPlot object, its period and one series (&lt;name&gt;.dfs0 and
+        /// obs/&lt;name&gt;.dfs0, item = graph number) and the back link.
         /// </summary>
         static string WritePage(string folder, string name, string period, params string[] titles)
         {
@@ -32,7 +32,7 @@ namespace EvnoMex.Tests
                     "<object id=\"" + id + "\" width=\"100%\" height=\"400\"",
                     "classid=\"clsid:979D0485-36D0-403F-B487-62F8E068B860\" align=\"texttop\">",
                     "rc = " + id + ".SetPeriod(" + period + ")",
-                    "rc = " + id + ".AddSimAndObsItem(\"|./" + name + ".dfs0|\"," + (i + 1) + ",\"|./obs.dfs0|\"," + (i + 1) + ")",
+                    "rc = " + id + ".AddSimAndObsItem(\"|./" + name + ".dfs0|\"," + (i + 1) + ",\"|obs/" + name + ".dfs0|\"," + (i + 1) + ")",
                     "<p><a href=\"#top\"><font face=\"Arial\">< back</font></a></p>" });
             }
             lines.AddRange(new[] { "</body>", "</html>" });
@@ -82,6 +82,7 @@ namespace EvnoMex.Tests
             Assert.AreEqual(new[] { "Well 1", "Well 2" }, combined.graphTitle1);
             Assert.AreEqual(new[] { 600, 600 }, combined.graphHeight);
             Assert.AreEqual(new[] { "./a.dfs0", Path.Combine(".", "..", "set2", "b.dfs0") }, combined.graphSimFile[0]);
+            Assert.AreEqual(new[] { "obs/a.dfs0", Path.Combine(".", "..", "set2", "obs", "b.dfs0") }, combined.graphObsFile[0]);
             Assert.AreEqual(new[] { 1, 2 }, combined.graphSimItem[0]);
             Assert.AreEqual(new[] { 2, 1 }, combined.graphSimItem[1]);
         }

@@ -14,10 +14,10 @@ namespace EvnoMex.Tests
         static readonly DateTime Day1 = new DateTime(2021, 3, 1);
 
         /// <summary>A daily dfs3 of the items through DFS3_2016r, or with nZ 0 a dfs2 through DFS2_2016r,
-        /// cells of 10 m; v(item, t, x, y, z) per cell.</summary>
-        static string Grid(string folder, string name, string[] items, int nT, int nZ, Func<int, int, int, int, int, float> v)
+        /// nX x nY cells of 10 m; v(item, t, x, y, z) per cell.</summary>
+        static string Grid(string folder, string name, string[] items, int nT, int nZ, Func<int, int, int, int, int, float> v, int nX = 4, int nY = 4)
         {
-            DFS3_2016r d3 = new DFS3_2016r { FilePath = folder, FileName = name, nX = 4, nY = 4, nZ = Math.Max(nZ, 1), dX = 10, dY = 10, dZ = 1,
+            DFS3_2016r d3 = new DFS3_2016r { FilePath = folder, FileName = name, nX = nX, nY = nY, nZ = Math.Max(nZ, 1), dX = 10, dY = 10, dZ = 1,
                 nT = nT, dT = 86400, T = Enumerable.Range(0, nT).Select(k => Day1.AddDays(k)).ToArray(), ProjName = "NON-UTM",
                 NoDataValue = ND, nI = items.Length, NameI = items, QuantityI = items.Select(i => new eumQuantity()).ToArray() };
             DFS2_2016r d2 = new DFS2_2016r();
@@ -28,11 +28,11 @@ namespace EvnoMex.Tests
                 {
                     d2.kT = d3.kT = t;
                     d2.kI = d3.kI = i;
-                    d2.Values = new float[4, 4];
-                    d3.Values3 = new float[d3.nZ, 4, 4];
+                    d2.Values = new float[nY, nX];
+                    d3.Values3 = new float[d3.nZ, nY, nX];
                     for (int z = 0; z < d3.nZ; z++)
-                        for (int y = 0; y < 4; y++)
-                            for (int x = 0; x < 4; x++) d2.Values[y, x] = d3.Values3[z, y, x] = v(i, t, x, y, z);
+                        for (int y = 0; y < nY; y++)
+                            for (int x = 0; x < nX; x++) d2.Values[y, x] = d3.Values3[z, y, x] = v(i, t, x, y, z);
                     if (nZ == 0) d2.WriteMatrix(true, 0);
                     else d3.WriteMatrix(true, 0);
                 }
@@ -144,6 +144,21 @@ namespace EvnoMex.Tests
 
             // two x faces of 10 m between 1 and 2
             Assert.AreEqual(new[] { "Date,1->2,2->1,1->3,3->1,2->3,3->2", Row(0, "10", "0", "", "", "", ""), Row(1, "10", "0", "", "", "", "") }, Csv(result));
+        }
+
+        [Test]
+        public void WideGridWithMorePairsThanRowsSquared()
+        {
+            // codes 1 2 3 4 5 on the south row, 2 3 4 5 1 on the north row: five pairs on a 5 x 2 grid;
+            // flows of 1 in x and 2 in y everywhere
+            string folder = Ui.NewFolder();
+            string result = Grid(folder, "wide_overland.dfs2", new[] { "overland flow in x-direction", "overland flow in y-direction" },
+                1, 0, (i, t, x, y, z) => i + 1, 5, 2);
+            string codes = Grid(folder, "wide_codes.dfs2", new[] { "Codes" }, 1, 0, (i, t, x, y, z) => (x + y) % 5 + 1, 5, 2);
+            Assert.AreEqual(new[] { "Only the flow between the first pairs of codes was saved." }, Run(result, codes, "radioButton_SW"));
+
+            // 1->2: the x face east of the south-west cell and the y face north of it
+            Assert.AreEqual(new[] { "Date,1->2,2->1,1->5,5->1,2->3,3->2,3->4,4->3,4->5,5->4", Row(0, "3", "0", "", "", "", "", "", "", "", "") }, Csv(result));
         }
 
         [Test]

@@ -357,9 +357,8 @@ namespace EvnoMex
             // from sDir1
             for (int i = iCopyPast; i < sDir1Count; i++)
             {
-                // The separator test uses the sDir1 index, so when nothing is skipped the first
-                // sDir1 part is joined to sPath0 with no separator.
-                if (i > 0) sResult = sResult + Path.DirectorySeparatorChar;
+                // A separator goes before each part that follows the sPath0 folders or another part.
+                if (sResult.Length > 0) sResult = sResult + Path.DirectorySeparatorChar;
                 sResult = sResult + sDir1[i];
             }
             if (!okPath1FileName && !RelativePath.IsLastDirectorySeparatorChar(sResult)) sResult = sResult + Path.DirectorySeparatorChar; // The last slash is always added, as in DHI IM.

@@ -656,8 +656,8 @@ namespace EvnoMex
 
             // Set code matrix and read and process results in W/E directions (west predominant, west to east flows are positive)
 
-            fC1 = new float[_dfs2FileGIn.nY * _dfs2FileGIn.nY];
-            fC2 = new float[_dfs2FileGIn.nY * _dfs2FileGIn.nY];
+            fC1 = new float[2 * _dfs2FileGIn.nX * _dfs2FileGIn.nY];
+            fC2 = new float[2 * _dfs2FileGIn.nX * _dfs2FileGIn.nY];
             indexQx = new int[_dfs2FileGIn.nY, _dfs2FileGIn.nX];
             indexQy = new int[_dfs2FileGIn.nY, _dfs2FileGIn.nX];
             okPosQx = new bool[_dfs2FileGIn.nY, _dfs2FileGIn.nX];
