@@ -94,9 +94,10 @@ namespace Image_Locations_To_Kmz
 		// Mono hands a JPEG's EXIF values in the file's byte order, GDI+ on Windows in the machine's (little-endian).
 		private static bool FileOrderBigEndian(string fN)
 		{
+			if (Type.GetType("Mono.Runtime") == null) return false;
 			byte[] head = new byte[65536];
 			using (FileStream fs = File.OpenRead(fN)) Array.Resize(ref head, fs.Read(head, 0, head.Length));
-			return Type.GetType("Mono.Runtime") != null && Encoding.GetEncoding(28591).GetString(head).Contains("Exif\0\0MM");
+			return Encoding.GetEncoding(28591).GetString(head).Contains("Exif\0\0MM");
 		}
 		private static UInt32 ToUInt(byte[] value, int start, int size, bool bigEndian)
 		{
