@@ -63,16 +63,17 @@ namespace EvnoMex
             _okChanging = false;
             _okEscPressed = false;
             // A non-empty argument list runs the tool unattended: args[0] is the input file and
-            // args[1] the selection file. Both caps and the selection are switched on with their
-            // current settings, the file is written, and the form closes. The assignment also sets
+            // args[1], if given, the selection file. Both caps, and the selection when args[1] is
+            // given, are switched on with their current settings, the file is written, and the
+            // form closes. The assignment also sets
             // _quietMode, so the log is not shown when it closes.
             if (_quietMode = args.Length > 0)
             {
                 button_FileIn_Click(args[0]);
                 checkBox_CapHigher.Checked = true;
                 checkBox_CapLower.Checked = true;
-                checkBox_InSel.Checked= true;
-                button_FileInSel_Click(args[1]);
+                checkBox_InSel.Checked= args.Length > 1;
+                if (args.Length > 1) button_FileInSel_Click(args[1]);
                 button_Write_Click(null, null);
                 Close();
             }
