@@ -67,7 +67,7 @@ namespace EvnoMex
                     button_FileSHE_Click(args[1]);
                     button_ModifySHE_Click(null, null);
                 }
-                this.Close();
+                this.Load += delegate { this.Close(); };
 
             }
 
@@ -352,9 +352,16 @@ namespace EvnoMex
             for (long kI = 0; kI < _nIDs; kI++)
             {
                 // Pixel IDs must parse as whole numbers, and the ID is rebuilt from the number, so
-                // " 0101" becomes "101". A non-numeric header throws here, outside the try block
-                // below.
-                _NIDs[kI] = long.Parse(sTemp[kI + 1]);
+                // " 0101" becomes "101". A non-numeric header stops reading with an error
+                // message.
+                if (!long.TryParse(sTemp[kI + 1], out _NIDs[kI]))
+                {
+                    sLog = "Error while parsing Pixel ID " + sTemp[kI + 1];
+                    if (_logfile != null)
+                        _logfile.WriteLine(sLog);
+                    MessageBox.Show(sLog, "Error Message", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return false;
+                }
                 _TIDs[kI] = _NIDs[kI].ToString("0");
             }
             _value = new float[_nIDs, _nT];
