@@ -195,12 +195,14 @@ namespace AlleTra
         }
 
         /// <summary>
-        /// Depth-first walk. Only References of the current node guard against repeats, so the same
-        /// file may be walked once under each parent that refers to it.
+        /// Depth-first walk. References of the current node and the chain of parents guard against
+        /// repeats, so the same file may be walked once under each parent that refers to it.
         /// </summary>
         public void ExtractAllChildFiles(EvnoMex.Log _logfile)
         {
             // recursive method to extract all child files
+            for (ProjectFile a = Parent; a != null; a = a.Parent)
+                if (string.Equals(a.fileName, fileName, StringComparison.OrdinalIgnoreCase)) return;
             ExtractChildFilePaths(fileName, _logfile);
 
             if (subFilesSearch)
