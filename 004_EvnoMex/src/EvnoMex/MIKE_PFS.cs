@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace EvnoMex
 {
@@ -46,7 +47,7 @@ namespace EvnoMex
             if (okLabel)
             {
                 string[] sLineSplit = sLine.Split(new char[] { '=' });
-                okParsed = (sLineSplit.Length == 2) && (double.TryParse(sLineSplit[1], out param));
+                okParsed = (sLineSplit.Length == 2) && (double.TryParse(sLineSplit[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out param));
             }
             return okLabel;
         }
