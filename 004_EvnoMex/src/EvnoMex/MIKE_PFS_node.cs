@@ -91,6 +91,7 @@ namespace EvnoMex
                         nodesArray = nodesArrayLocal;
 
                         // Sections, have unique names by default ([1], [2]) instead of labels, so I replaces [ and ] with "". But some section are labeled (e.g. [Irrigation Area:1])
+                        oks = false;
                         nodesArray[SubNodeIndexes[SubNodeIndexes.Count - 1]] = new MIKE_PFS_node(ref reader, SubNodeIndexes[SubNodeIndexes.Count - 1], ref nodesArray, ref s, ref oks, ref linesCount, ref bytesCount);
                         // The label is set after the recursive call because the child constructor
                         // resets Label and Level.
@@ -123,10 +124,11 @@ namespace EvnoMex
 
                     }
 
+                    oks = false;
                     this.ReadLine(reader, ref s, ref oks, ref linesCount, ref bytesCount);
 
                 }
-                else this.ReadLine(reader, ref s, ref oks, ref linesCount, ref bytesCount);
+                else { oks = false; this.ReadLine(reader, ref s, ref oks, ref linesCount, ref bytesCount); }
 
             }
 
