@@ -120,9 +120,10 @@ namespace EvnoMex
             nGraphsPerFile = new int[nHtmlFiles];
 
             nGraphs = 0;
-            // Capacity assumes at most nGraphsPerHtmlMax (50) graphs per file. ReduceDim trims the
-            // arrays to the graphs actually read at the end.
-            int estimatedNumberOfGraphs = nHtmlFiles * nGraphsPerHtmlMax;
+            // Capacity assumes at most nGraphsPerHtmlMax (50) graphs per file, plus one slot that
+            // the lines after the last graph touch. ReduceDim trims the arrays to the graphs
+            // actually read at the end.
+            int estimatedNumberOfGraphs = nHtmlFiles * nGraphsPerHtmlMax + 1;
             graphFileIndex = new int[estimatedNumberOfGraphs];
             graphName = Math1D.Uniform(estimatedNumberOfGraphs,"");
             graphNameText = Math1D.Uniform(estimatedNumberOfGraphs,"");
@@ -779,7 +780,7 @@ namespace EvnoMex
                                 ofile.WriteLine("rc = " + tsplot + ".AddSimItem(" + chr + "|" + graphSimFile[i][j] + "|" + chr
                                     + "," + graphSimItem[i][j] + ")");
                             else if (graphObsItem[i][j] > 0)
-                                ofile.WriteLine("rc = " + tsplot + ".AddSimItem(" + chr + "|" + graphObsFile[i][j] + "|" + chr + ","
+                                ofile.WriteLine("rc = " + tsplot + ".AddObsItem(" + chr + "|" + graphObsFile[i][j] + "|" + chr + ","
                                     + graphObsItem[i][j] + ")");
                             nTSofthisFile++;
                         }
@@ -895,7 +896,7 @@ namespace EvnoMex
                                 ofile.WriteLine("rc = " + tsplot + ".AddSimItem(" + chr + "|" + graphSimFile[i][j] + "|" + chr
                                     + "," + graphSimItem[i][j] + ")");
                             else if (graphObsItem[i][j] > 0)
-                                ofile.WriteLine("rc = " + tsplot + ".AddSimItem(" + chr + "|" + graphObsFile[i][j] + "|" + chr + ","
+                                ofile.WriteLine("rc = " + tsplot + ".AddObsItem(" + chr + "|" + graphObsFile[i][j] + "|" + chr + ","
                                     + graphObsItem[i][j] + ")");
                             nTSofthisFile++;
                         }
