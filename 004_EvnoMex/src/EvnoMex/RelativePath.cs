@@ -74,9 +74,8 @@ namespace EvnoMex
             }
             for (int i1 = is1_start; i1 < ns1; i1++)
             {
-                // When is1_start is 0, no separator goes before the first relative segment, which
-                // joins it directly onto the last sPath0 segment.
-                if (i1 > 0) sPathCombined += Path.DirectorySeparatorChar;
+                // A separator always goes before each relative segment, including the first one.
+                sPathCombined += Path.DirectorySeparatorChar;
                 sPathCombined += s1split[i1];
             }
 
