@@ -126,9 +126,10 @@ namespace EvnoMex
             pathHtmlFiles = sPath;
             nGraphsPerFile = new int[nHtmlFiles];
             nGraphs = 0;
-            // Sizes every array for at most nGraphsPerHtmlMax graphs per file. More graphs than
-            // this in a file overflow the arrays; ReduceDim trims them to nGraphs afterwards.
-            int nGraphsMax = nHtmlFiles * nGraphsPerHtmlMax;
+            // Sizes every array for at most nGraphsPerHtmlMax graphs per file, plus one slot that
+            // the lines after the last graph touch. More graphs than this in a file overflow the
+            // arrays; ReduceDim trims them to nGraphs afterwards.
+            int nGraphsMax = nHtmlFiles * nGraphsPerHtmlMax + 1;
             graphFileIndex = new int[nGraphsMax];
             graphName = Math1D.Uniform(nGraphsMax, "");
             graphNameText = Math1D.Uniform(nGraphsMax, "");
