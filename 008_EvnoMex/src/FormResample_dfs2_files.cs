@@ -550,7 +550,7 @@ namespace EvnoMex
             }
             // The per-item method is updated only once items exist. The item list line is rebuilt
             // so it shows the new method.
-            if (_itemRmOption != null)
+            if (_itemRmOption != null && comboBox_Items.SelectedIndex >= 0)
             {
                 int j = comboBox_Items.SelectedIndex;
                 if (_itemRmOption[j] != comboBox_RM.SelectedIndex)
@@ -567,7 +567,7 @@ namespace EvnoMex
             {
                 int j = comboBox_Items.SelectedIndex;
                 // Only the selected item's extrapolation flag changes.
-                if (_itemExOption != null && _itemExOption[j] != checkBox_Extrapolation.Checked)
+                if (_itemExOption != null && j >= 0 && _itemExOption[j] != checkBox_Extrapolation.Checked)
                 {
                     _itemExOption[j] = checkBox_Extrapolation.Checked;
                     comboBox_Items.Items[j] = Get_line_comboBox_Items(j);
@@ -685,7 +685,7 @@ namespace EvnoMex
 
                     // A change of orientation rebuilds the cartography without moving the origin.
                     _dfs2FileOut.MzCart = new DHI.Projections.Cartography(_dfs2FileOut.ProjName, _dfs2FileOut.Longitude, _dfs2FileOut.Latitude, _dfs2FileOut.Orientation, true);
-                    _dfs2FileOut.Rotation = _dfs2FileOut.MzCart.ProjectionNorth;
+                    _dfs2FileOut.Rotation = _dfs2FileOut.MzCart.OrientationProj;
 
                     _dfs2FileOut.OkValues = false;
                     pictureBoxOut.Image = null;
@@ -955,8 +955,8 @@ namespace EvnoMex
             _okChanging = okChanging;
 
             _dfs2FileOut.MzCart = new DHI.Projections.Cartography(_dfs2FileOut.ProjName, _dfs2FileOut.Longitude, _dfs2FileOut.Latitude, _dfs2FileOut.Orientation, true);
-            // Rotation comes from OrientationProj here, while the orientation handler and the grid
-            // load use ProjectionNorth.
+            // Rotation comes from OrientationProj here, as in the orientation handler, while the
+            // grid load uses ProjectionNorth.
             _dfs2FileOut.Rotation = _dfs2FileOut.MzCart.OrientationProj;
         }
 
@@ -1049,6 +1049,7 @@ namespace EvnoMex
 
         private void button_Write_Click(object sender, EventArgs e)
         {
+            _okEscPressed = false;
             toolStripStatusLabel1.Text = "Creating resampled file ...";
             Application.DoEvents();
 
@@ -1217,8 +1218,7 @@ namespace EvnoMex
         /// <returns></returns>
         private bool abortOnEscape()
         {
-            // Set from the key handler. Once set, the flag is never reset here, so later writes
-            // abort at their first check.
+            // Set from the key handler. The flag is cleared at the start of each write.
             if (_okEscPressed)
             {
                 _dfs2FileIn.Close();
