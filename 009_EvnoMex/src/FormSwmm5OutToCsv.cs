@@ -67,8 +67,8 @@ namespace EvnoMex
             {
                 button_button_OutFileIn_Click(Path.GetFullPath(args[0]));
                 button_createCsv_Click(null, null);
-                // Close is called inside the constructor, before the form is shown.
-                this.Close();
+                // Close waits until the form loads, once its window handle exists.
+                this.Load += delegate { this.Close(); };
             }
         }
 
@@ -410,8 +410,6 @@ namespace EvnoMex
 
         private void FormSwmm5OutToCsv_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Not reached on the command line path: the constructor's Close disposes the form
-            // before it has a window, so no closing event is raised.
             _logfile.Close(false);
             _UT.Record();
         }
