@@ -651,10 +651,13 @@ namespace EvnoMex
             DateTime D2002 = DateTime.Parse("1/1/2002");
             DateTime D0 = new DateTime((int)numericUpDown_DSyyyy.Value, (int)numericUpDown_DSmo.Value, (int)numericUpDown_DSdd.Value);
             DateTime D1 = new DateTime((int)numericUpDown_DEyyyy.Value, (int)numericUpDown_DEmo.Value, (int)numericUpDown_DEdd.Value);
-            // One slot per TSmin1 step from D0 to D1, plus two. Example: D0 to D1 spanning 1 day
+            // One slot per TSmin1 step from D0 to D1 (TSmin2 from 1/1/2002 with "Same as Input"),
+            // plus two. Example: D0 to D1 spanning 1 day
             // with TSmin1 = 60 gives 1440/60 + 2 = 26 slots. TSmin1 must be non-zero and is set
             // only by comboBox_OutTS_SelectedIndexChanged.
             long n = (long)Math.Round(D1.Subtract(D0).TotalMinutes / TSmin1) + 2;
+            if (comboBox_OutTS.SelectedIndex == 0 && TSmin2 != TSmin1 && D0 < D2002 && D1 > D2002)
+                n = (long)Math.Round(D2002.Subtract(D0).TotalMinutes / TSmin1 + D1.Subtract(D2002).TotalMinutes / TSmin2) + 2;
             DateTime[] aDateTime = new DateTime[n];
             Single[] aValue = new Single[n];
 
@@ -688,6 +691,7 @@ namespace EvnoMex
             long nByte = 0;
             long nPixelID = 0;
             int nUndefined = 0;
+            bool okFailed = false;
             try
             {
                 string sPath = Path.Combine(comboBox_PathRaw.Items[comboBox_PathRaw.SelectedIndex].ToString(), textBox_NameRaw.Text);
@@ -819,13 +823,16 @@ namespace EvnoMex
             }
             catch (Exception ex)
             {
-                Console.WriteLine("Error: " + ex.Message);
+                okFailed = true;
+                _logfile.WriteLine("Error: " + ex.Message);
+                MessageBox.Show("Error: " + ex.Message, "Error Message", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
 
             if (checkBox_Undefined.Checked) _logfile.WriteLine("--Warning: " + nUndefined + " total Undefined Values replaced with Zero.");
             if (_okESCpressed) _logfile.WriteLine("Process Aborted By User");
             toolStripStatusLabel1.Text = _okESCpressed ? "Process Aborted By User" :
+                okFailed ? "Error: conversion stopped, see log file" :
                 nPixels + " pixel data processed and dfs0 files created";
             toolStripProgressBar1.Value = 100;
             tabControl1.Enabled = true;
@@ -951,9 +958,8 @@ namespace EvnoMex
             dfs.OkValues = true;
             dfs.Values = new float[dfs.nI, dfs.nT];
             long i = 0;
-            // Loops over aDateTime.Length rather than na, so after compression it also copies the
-            // unused tail.
-            while (i < aDateTime.Length)
+            // Loops over the nT kept steps, so after compression the unused tail is not copied.
+            while (i < dfs.nT)
             {
                 dfs.Values[0, i] = aValue[i];
                 i++;
@@ -1004,7 +1010,7 @@ namespace EvnoMex
             {
                 string sFileNameB = sFileName;
                 while (File.Exists(sFileNameB))
-                    sFileNameB = sFileNameB.Substring(0, sFileNameB.Length - 5) + "_.txt";
+                    sFileNameB = sFileNameB.Substring(0, sFileNameB.Length - 4) + "_.txt";
                 File.Copy(sFileName, sFileNameB);
             }
 
@@ -1524,9 +1530,9 @@ namespace EvnoMex
             {
                 try
                 {
-                    DateTime.ParseExact("1/31/2000 " + _firstLine[(int)numericUpDown_Time.Value - 1], "M/dd/yyyy hh:mm tt",
+                    DateTime.ParseExact("1/31/2000 " + _firstLine[(int)numericUpDown_Time.Value - 1], "M/dd/yyyy h:mm tt",
                         CultureInfo.InvariantCulture);
-                    TimeFormat = "hh:mm tt";
+                    TimeFormat = "h:mm tt";
                     comboBox_TimeF.SelectedIndex = 2;
                 }
                 catch (Exception)
@@ -1591,7 +1597,7 @@ namespace EvnoMex
             {
                 case 0: TimeFormat = "HH:mm"; break;
                 case 1: TimeFormat = "HHmm"; break;
-                case 2: TimeFormat = "hh:mm tt"; break;
+                case 2: TimeFormat = "h:mm tt"; break;
             }
             FormatPreview();
         }
