@@ -79,8 +79,8 @@ namespace EvnoMex
             _okChanging = false;
 
             // Quiet mode runs only when command-line arguments are given. The processing step
-            // later reads args[1] as the res11 path, so a command line must carry at least two
-            // entries. The form closes as soon as processing returns.
+            // later reads args[1] as the res11 path when it is given; otherwise an empty path is
+            // used. The form closes as soon as processing returns.
             _quietMode = args.Length > 0;
             _okEscPressed = false;
             if (_quietMode)
@@ -225,7 +225,7 @@ namespace EvnoMex
                     toolStripProgressBar_PP_Print.Value = toolStripProgressBar_PP_Print.Value + 4;
                     bool okDrcod = true;
                     if (okAll)
-                        okDrcod = ReadLogDrainCouplingT(args[1]); //occasionally the section is missing => the reading doesn't stop
+                        okDrcod = ReadLogDrainCouplingT(args.Length > 1 ? args[1] : ""); //occasionally the section is missing => the reading doesn't stop
                     if (_okEscPressed) return;
                     toolStripProgressBar_PP_Print.Value = toolStripProgressBar_PP_Print.Value + 4;
                     // The hint about the extended print option appears only when both coupling
@@ -798,8 +798,7 @@ namespace EvnoMex
                                 }
                             }
                             // A row whose value count still differs from the header is shown to
-                            // the user and left as null entries. FloodCouplingT2Shape would then
-                            // fail when it reads their lengths.
+                            // the user, and the table is then reported as not read.
                             if (cols.Length == nF1)
                             {
                                 for (int n = 0; n < nF1; n++)
@@ -816,6 +815,7 @@ namespace EvnoMex
                                 string[] msg = {"In flooding coupling table, line ",Environment.NewLine,
                                                temporary1[nl],Environment.NewLine," was not processed."};
                                 MessageBox.Show(String.Concat(msg), "Error Message", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                okRead = false;
                             }
                         } //for rows
                     }
@@ -1083,11 +1083,10 @@ namespace EvnoMex
                     {
                         sMsg = sr.ReadLine();
                         nLL++;
-                        // The routing table ends at the first line starting with "Making". A
-                        // trimmed line shorter than six characters makes Substring throw, and the
-                        // whole read is then reported as failed.
-                        endOn = sMsg.Trim().Substring(0, endString.Length).Equals(endString, StringComparison.OrdinalIgnoreCase); 
-                        if (!endOn)
+                        // The routing table ends at the first line starting with "Making". Blank
+                        // lines are skipped.
+                        endOn = sMsg.Trim().StartsWith(endString, StringComparison.OrdinalIgnoreCase); 
+                        if (!endOn && sMsg.Trim().Length > 0)
                         {
                             _logfile.WriteLine("Line " + nLL.ToString("0") + ": " + sMsg);
                             temporary1[nLdrcod] = sMsg;
