@@ -442,9 +442,9 @@ namespace EvnoMex
                         double x = dataValues.Time;
                         T[t] = T0x.AddSeconds(x);
                     }
-                    // The rounded axis Tx is not assigned anywhere, so T keeps the unrounded
-                    // times.
+                    // The rounded axis Tx replaces the unrounded times in T.
                     DateTime[] Tx = Math1D.DateTimeRoundByTolerance(T, tolerance);
+                    T = Tx;
                     Dfs0File.Close();
                     Dfs0File = DfsFileFactory.DfsGenericOpen(Path.Combine(FilePath, FileName));
                 }
@@ -842,7 +842,7 @@ namespace EvnoMex
             Dfs0Sud.FilePath = sP;
 
             Dfs0Sud.T0 = Dfs0Su.T0;
-            Dfs0Sud.dT = Dfs0Su.dT;
+            Dfs0Sud.dT = 86400;    // daily
             // T is shared with the source only until DailyAverage replaces it through its out
             // parameter.
             Dfs0Sud.T = Dfs0Su.T;
@@ -985,7 +985,15 @@ namespace EvnoMex
             cf2.FilePath = path2;
             cf2.ReadHeader(false);
 
-            return cf1.Compare(cf2);
+            try
+            {
+                return cf1.OkHeader && cf2.OkHeader && cf1.Compare(cf2);
+            }
+            finally
+            {
+                cf1.Close();
+                cf2.Close();
+            }
         }
 
 
