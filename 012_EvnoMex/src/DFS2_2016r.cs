@@ -433,7 +433,7 @@ namespace EvnoMex
             else
             {
                 // we want a static item
-                buffer = Dfs2File.ReadStaticItem(nI - kI).Data;
+                buffer = Dfs2File.ReadStaticItem(kI - nI + 1).Data;
             }
             Values = new float[nY, nX];
             int k = 0;
@@ -1056,7 +1056,15 @@ namespace EvnoMex
             dfs22.FileName = fn;
             dfs22.FilePath = path2;
             dfs22.ReadHeader(false, false);
-            return dfs21.Compare(dfs22);
+            try
+            {
+                return dfs21.OkHeader && dfs22.OkHeader && dfs21.Compare(dfs22);
+            }
+            finally
+            {
+                dfs21.Close();
+                dfs22.Close();
+            }
         }
     }
 }
