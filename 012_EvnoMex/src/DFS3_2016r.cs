@@ -438,7 +438,7 @@ namespace EvnoMex
 
             // Item numbers in the file start at 1, hence kI + 1; kT starts at 0.
             if (kI < nI) { data = Dfs3File.ReadItemTimeStep(kI + 1, kT).Data; }     // Read the 1 to n time variable item in the file at step kT
-            else { data = ((Dfs123File)Dfs3File).ReadStaticItem(nI - kI).Data; }    // Read the static item m = I - n in the file
+            else { data = ((Dfs123File)Dfs3File).ReadStaticItem(kI - nI + 1).Data; }    // Read the static item m = I - n in the file
 
             Values3 = new float[nZ, nY, nX];
 
@@ -816,7 +816,16 @@ namespace EvnoMex
             DFS2.FilePath = path2;
             DFS2.ReadHeader(false, false);
 
-            return DFS1.Compare(DFS2);
+            try
+            {
+                if (!DFS1.OkHeader || !DFS2.OkHeader) return false;
+                return DFS1.Compare(DFS2);
+            }
+            finally
+            {
+                DFS1.Close();
+                DFS2.Close();
+            }
         }
 
     }
