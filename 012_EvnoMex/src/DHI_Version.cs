@@ -70,9 +70,8 @@ namespace EvnoMex
             //note: the ID numbers only go up to 20, so adding any new year to Version2Year() above will cause this to return false
             for (int i = 20; i >= 0; i--)
             {
-                // An ID that sets up but has no year in Version2Year yields an empty string, and
-                // Convert.ToInt32 throws on it.
-                if (MikeImport.Setup(i, "MIKE Zero")) return Convert.ToInt32(Version2Year(i));
+                // An ID that has no year in Version2Year yields an empty string, so it is skipped.
+                if (Version2Year(i) != "" && MikeImport.Setup(i, "MIKE Zero")) return Convert.ToInt32(Version2Year(i));
             }
             return -1;
         }
