@@ -157,8 +157,8 @@ namespace EvnoMex
             }
             catch(Exception e)
             {
-                // On a parse exception okRead keeps the true set by the load, so the method can
-                // return true with partly filled arrays.
+                // On a parse exception okRead is reset, so the method returns false.
+                okRead = false;
                 MessageBox.Show("Unable to parse the file " + xmlFileName + System.Environment.NewLine + e.Message, "Error message", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
