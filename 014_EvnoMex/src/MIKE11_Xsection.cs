@@ -663,21 +663,20 @@ namespace EvnoMex
         {
             writer.WriteLine(TopoId);//1
             writer.WriteLine(BranchName);//2
-            // Chainage uses the current culture's default format, while the reader parses it with
-            // the invariant culture.
-            writer.WriteLine(Chainage.ToString().PadLeft(20));//3
+            // Chainage uses the invariant culture's default format, matching the reader.
+            writer.WriteLine(Chainage.ToString(CultureInfo.InvariantCulture).PadLeft(20));//3
             writer.WriteLine("COORDINATES");//4
             if (CoordOp == 0)
                 writer.WriteLine(CoordOp.ToString("0").PadLeft(5));//5
             else
-                writer.WriteLine(CoordOp.ToString("0").PadLeft(5) + " " + coordXY[0].ToString("0.000").PadLeft(11) + " " + coordXY[1].ToString("0.000").PadLeft(11) + " " + coordXY[2].ToString("0.000").PadLeft(10) + " " + coordXY[3].ToString("0.000").PadLeft(11));//5
+                writer.WriteLine(CoordOp.ToString("0").PadLeft(5) + " " + coordXY[0].ToString("0.000", CultureInfo.InvariantCulture).PadLeft(11) + " " + coordXY[1].ToString("0.000", CultureInfo.InvariantCulture).PadLeft(11) + " " + coordXY[2].ToString("0.000", CultureInfo.InvariantCulture).PadLeft(10) + " " + coordXY[3].ToString("0.000", CultureInfo.InvariantCulture).PadLeft(11));//5
 
             writer.WriteLine("FLOW DIRECTION");//6
             writer.WriteLine(FlowDirOp.ToString("0").PadLeft(5) + "      ");//7
             writer.WriteLine("PROTECT DATA");//8
             writer.WriteLine("    " + ProtectDataOp.ToString("0") + "      ");//9
             writer.WriteLine("DATUM");//10
-            writer.WriteLine(Datum.ToString("0.000").PadLeft(10));//11
+            writer.WriteLine(Datum.ToString("0.000", CultureInfo.InvariantCulture).PadLeft(10));//11
             // CLOSED SECTION is written only when positive, matching the optional block in Read.
             if (ClosedSection > 0)
             {
@@ -690,7 +689,7 @@ namespace EvnoMex
             if (DivideOp == 0)
                 writer.WriteLine(DivideOp.ToString("0"));//17
             else
-                writer.WriteLine(DivideOp.ToString("0") + " " + DivideX.ToString("0.00").PadLeft(5));//17
+                writer.WriteLine(DivideOp.ToString("0") + " " + DivideX.ToString("0.00", CultureInfo.InvariantCulture).PadLeft(5));//17
             writer.WriteLine("SECTION ID");//18
             if (XsId.Length == 0)
                 writer.WriteLine("     ");
@@ -699,21 +698,21 @@ namespace EvnoMex
             writer.WriteLine("INTERPOLATED");//20
             writer.WriteLine(InterpOp.ToString("0").PadLeft(5));//21
             writer.WriteLine("ANGLE");//22
-            writer.WriteLine(AngleX.ToString("0.00").PadLeft(8) + " " + AngleOp.ToString("0").PadLeft(3));//23
+            writer.WriteLine(AngleX.ToString("0.00", CultureInfo.InvariantCulture).PadLeft(8) + " " + AngleOp.ToString("0").PadLeft(3));//23
             writer.WriteLine("RESISTANCE NUMBERS");//24
-            writer.WriteLine(ResistanceNuOp[0].ToString("0").PadLeft(4) + " " + ResistanceNuOp[1].ToString("0").PadLeft(2) + " " + ResistanceNuX[0].ToString("0.000").PadLeft(9) + " " + ResistanceNuX[1].ToString("0.000").PadLeft(9) + " " + ResistanceNuX[2].ToString("0.000").PadLeft(9) + " " + ResistanceNuX[3].ToString("0.000").PadLeft(8) + " " + ResistanceNuX[4].ToString("0.000").PadLeft(8));//25
+            writer.WriteLine(ResistanceNuOp[0].ToString("0").PadLeft(4) + " " + ResistanceNuOp[1].ToString("0").PadLeft(2) + " " + ResistanceNuX[0].ToString("0.000", CultureInfo.InvariantCulture).PadLeft(9) + " " + ResistanceNuX[1].ToString("0.000", CultureInfo.InvariantCulture).PadLeft(9) + " " + ResistanceNuX[2].ToString("0.000", CultureInfo.InvariantCulture).PadLeft(9) + " " + ResistanceNuX[3].ToString("0.000", CultureInfo.InvariantCulture).PadLeft(8) + " " + ResistanceNuX[4].ToString("0.000", CultureInfo.InvariantCulture).PadLeft(8));//25
             writer.WriteLine("PROFILE        " + ProfileN.ToString("0"));//26
             for (int i = 0; i < ProfileN; i++)
             {
-                writer.WriteLine(ProfileC1_X[i].ToString("0.000").PadLeft(10) + " " + ProfileC2_Z[i].ToString("0.000").PadLeft(9) + " " + ProfileC3_R[i].ToString("0.000").PadLeft(9) + "     <#" + ProfileC4_M[i].ToString("0") + "> " + ProfileC5[i].ToString("0").PadLeft(5) + " " + ProfileC6[i].ToString("0.000").PadLeft(9) + " " + ProfileC7[i].ToString("0").PadLeft(5));
+                writer.WriteLine(ProfileC1_X[i].ToString("0.000", CultureInfo.InvariantCulture).PadLeft(10) + " " + ProfileC2_Z[i].ToString("0.000", CultureInfo.InvariantCulture).PadLeft(9) + " " + ProfileC3_R[i].ToString("0.000", CultureInfo.InvariantCulture).PadLeft(9) + "     <#" + ProfileC4_M[i].ToString("0") + "> " + ProfileC5[i].ToString("0").PadLeft(5) + " " + ProfileC6[i].ToString("0.000", CultureInfo.InvariantCulture).PadLeft(9) + " " + ProfileC7[i].ToString("0").PadLeft(5));
             }
             writer.WriteLine("LEVEL PARAMS");//27+ProfileN
-            writer.WriteLine(LevelParam[0].ToString("0").PadLeft(4) + " " + LevelParam[1].ToString("0").PadLeft(2) + " " + LevelParam[2].ToString("0.000").PadLeft(8) + " " + LevelParam[3].ToString("0").PadLeft(2) + " " + LevelParam[4].ToString("0.000").PadLeft(8) + " " + LevelParam[5].ToString("0").PadLeft(3));//28+ProfileN
+            writer.WriteLine(LevelParam[0].ToString("0", CultureInfo.InvariantCulture).PadLeft(4) + " " + LevelParam[1].ToString("0", CultureInfo.InvariantCulture).PadLeft(2) + " " + LevelParam[2].ToString("0.000", CultureInfo.InvariantCulture).PadLeft(8) + " " + LevelParam[3].ToString("0", CultureInfo.InvariantCulture).PadLeft(2) + " " + LevelParam[4].ToString("0.000", CultureInfo.InvariantCulture).PadLeft(8) + " " + LevelParam[5].ToString("0", CultureInfo.InvariantCulture).PadLeft(3));//28+ProfileN
             if (nHLevels > 0)
             {
                 writer.WriteLine("H-LEVELS        " + nHLevels.ToString("0"));//29+ProfileN example: H-LEVELS           5
                 for (int i = 0; i < nHLevels; i++)
-                    writer.WriteLine(HLevels[i].ToString("0.00").PadLeft(10));
+                    writer.WriteLine(HLevels[i].ToString("0.00", CultureInfo.InvariantCulture).PadLeft(10));
             }
             writer.WriteLine("*******************************");
         }
@@ -763,8 +762,8 @@ namespace EvnoMex
             double x, z, x2, z2;
             bool okMarker1=false;
             // Only segments from the point carrying marker bit 1 up to the point carrying bit 4
-            // are counted. The segment that starts at the bit-4 point is still included, because
-            // the flag is cleared after processing it.
+            // are counted. The segment that starts at the bit-4 point is not included: the flag is
+            // cleared once a segment ends on it.
             for (int j = 0; j < nXZM - 1; j++)
             {
                 if ((M[j] & 1) == 1)
@@ -807,7 +806,7 @@ namespace EvnoMex
                         q[2] += sgn * (x2 - x) * (WL - (z2 + z) / 2);
                     }
                 }
-                if ((M[j] & 4) == 4)
+                if ((M[j + 1] & 4) == 4)
                     okMarker1 = false;
 
             }
