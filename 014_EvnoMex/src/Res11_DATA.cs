@@ -42,13 +42,13 @@ namespace EvnoMex
             // The search runs from the newest version number down, so the first setup that
             // succeeds gives the most recent install.
             for (int MikeZeroVersionNumber = 20; MikeZeroVersionNumber >= 0; MikeZeroVersionNumber--)
-                if (MikeImport.Setup(MikeZeroVersionNumber, "MIKE Zero")) return Convert.ToInt32(Version2Year(MikeZeroVersionNumber));
+                if (Version2Year(MikeZeroVersionNumber) != "" && MikeImport.Setup(MikeZeroVersionNumber, "MIKE Zero")) return Convert.ToInt32(Version2Year(MikeZeroVersionNumber));
             return -1;
         }
         int detectM1DVersion()
         {
             for (int MikeZeroVersionNumber = 20; MikeZeroVersionNumber >= 0; MikeZeroVersionNumber--)
-                if (MikeImport.Setup(MikeZeroVersionNumber, "MIKE 1D")) return Convert.ToInt32(Version2Year(MikeZeroVersionNumber));
+                if (Version2Year(MikeZeroVersionNumber) != "" && MikeImport.Setup(MikeZeroVersionNumber, "MIKE 1D")) return Convert.ToInt32(Version2Year(MikeZeroVersionNumber));
             return -1;
         }
 
@@ -320,8 +320,8 @@ namespace EvnoMex
                         Vector lv = SpatialExtensions.CreateUnitVector(RR, LL);
                         double dl = XnS.Points[0].X - XnS.Points[XnS.LeftLeveeBank].X;
                         double dr = XnS.Points[XnS.Points.Count-1].X - XnS.Points[XnS.RightLeveeBank].X;
-                        Coordinate XFL = LL + lv * dl;
-                        Coordinate XFR = RR + lv * dr;
+                        Coordinate XFL = LL + lv * (-dl);
+                        Coordinate XFR = RR + lv * (-dr);
                         XFarLeft = XFL.X ;
                         YFarLeft = XFL.Y ;
                         XFarRight = XFR.X ;
