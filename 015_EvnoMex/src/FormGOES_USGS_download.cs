@@ -534,12 +534,11 @@ namespace EvnoMex
                     if (File.Exists(Path.Combine(comboBox_PathIn.Text, zipFileName)) && checkBox_zip.Checked) DeleteFile(zipFileName);
                 }
 
-                // Re-enabled after each year, so the tabs are usable while later years still
-                // download.
-                tabControl1.Enabled = true;
                 year++;
             }
             SaveRawCsv(comboBox_PathIn.Text, textBox_outcsv1.Text);
+            // Re-enabled once every year has been downloaded and saved.
+            tabControl1.Enabled = true;
             toolStripProgressBar1.Value = 100;
             textBox_NameCsv.Text = textBox_outcsv1.Text;
             comboBox_PathCsv.SelectedIndex = comboBox_PathIn.SelectedIndex;
@@ -758,11 +757,11 @@ namespace EvnoMex
                         // other columns get _NoData.
                         if (i == 0 || _currentRegistration.OkFullFunctionality)
                         {
-                            sMes = sMes + _Value[i, j].ToString();
+                            sMes = sMes + _Value[i, j].ToString(CultureInfo.InvariantCulture);
                         }
                         else
                         {
-                            sMes = sMes + _NoData.ToString();
+                            sMes = sMes + _NoData.ToString(CultureInfo.InvariantCulture);
                         }
                     }
                     sw.WriteLine(sMes);
