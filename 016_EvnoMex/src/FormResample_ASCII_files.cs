@@ -92,7 +92,7 @@ namespace EvnoMex
                 comboBox_RM.SelectedIndex = 1; // Bilinear
                 button_Execute_Click(null, null);
                 button_write_Click(null, null);
-                this.Close();
+                this.Load += delegate { this.Close(); };
             }
         }
 
@@ -868,7 +868,8 @@ namespace EvnoMex
         private void comboBox_PathOut_SelectedIndexChanged(object sender, EventArgs e)
         {
             // The output path follows the list selection even during programmatic updates.
-            _ASCIIfileOut.FilePath = comboBox_PathOut.Items[comboBox_PathOut.SelectedIndex].ToString();
+            if (comboBox_PathOut.SelectedIndex >= 0)
+                _ASCIIfileOut.FilePath = comboBox_PathOut.Items[comboBox_PathOut.SelectedIndex].ToString();
         }
 
         private void checkBox_Extrapolation_CheckedChanged(object sender, EventArgs e)
@@ -878,9 +879,7 @@ namespace EvnoMex
         }
 
         /// <summary>
-        /// Closes the log and records usage when the window closes. Not reached in quiet mode: the
-        /// constructor's Close disposes the form before it has a window, so no closing event is
-        /// raised.
+        /// Closes the log and records usage when the window closes.
         /// </summary>
         private void FormResample_ASCII_files_FormClosing(object sender, FormClosingEventArgs e)
         {
