@@ -786,9 +786,9 @@ namespace EvnoMex
                     int ia = sortIndex[i];
                     int ib = sortIndex[i + 1];
                     // Swaps neighbours on the same branch (case-insensitive) whose chainages are
-                    // out of order. Neighbours with equal chainage are swapped when their label
-                    // rank is out of order.
-                    if ((branchNames[ia].Equals(branchNames[ib], StringComparison.OrdinalIgnoreCase) && chainages[ia] > chainages[ib]) || ((chainages[ia] == chainages[ib]) && invBiIndex[ia] > invBiIndex[ib]))
+                    // out of order. Neighbours on the same branch with equal chainage are swapped
+                    // when their label rank is out of order.
+                    if (branchNames[ia].Equals(branchNames[ib], StringComparison.OrdinalIgnoreCase) && ((chainages[ia] > chainages[ib]) || ((chainages[ia] == chainages[ib]) && invBiIndex[ia] > invBiIndex[ib])))
                     {
                         sortIndex[i] = ib;
                         sortIndex[i + 1] = ia;
@@ -800,7 +800,7 @@ namespace EvnoMex
                 {
                     int ia = sortIndex[i - 1];
                     int ib = sortIndex[i];
-                    if ((branchNames[ia].Equals(branchNames[ib], StringComparison.OrdinalIgnoreCase) && chainages[ia] > chainages[ib]) || ((chainages[ia] == chainages[ib]) && invBiIndex[ia] > invBiIndex[ib]))
+                    if (branchNames[ia].Equals(branchNames[ib], StringComparison.OrdinalIgnoreCase) && ((chainages[ia] > chainages[ib]) || ((chainages[ia] == chainages[ib]) && invBiIndex[ia] > invBiIndex[ib])))
                     {
                         sortIndex[i - 1] = ib;
                         sortIndex[i] = ia;
@@ -1091,8 +1091,9 @@ namespace EvnoMex
             // Only files with the same file name, compared case-sensitively, are compared.
             if (!Path.GetFileName(FileName).Equals(Path.GetFileName(comp.FileName))) return false;
             
-            StreamReader l1 = new StreamReader(Path.Combine(FilePath, FileName));
-            StreamReader l2 = new StreamReader(Path.Combine(comp.FilePath, comp.FileName));
+            using (StreamReader l1 = new StreamReader(Path.Combine(FilePath, FileName)))
+            using (StreamReader l2 = new StreamReader(Path.Combine(comp.FilePath, comp.FileName)))
+            {
 
             string s1 = "";
             while ((s1 = l1.ReadLine()) != null)
@@ -1108,6 +1109,7 @@ namespace EvnoMex
             // Returns true when every line of this file matches. Extra trailing lines in the other
             // file are not looked at.
             return true;
+            }
         }
 
         /// <summary>
