@@ -720,17 +720,17 @@ namespace EvnoMex
             //
             writer.WriteLine(TopoId);
             writer.WriteLine(BranchName);
-            writer.WriteLine(Chainage.ToString().PadLeft(20));
+            writer.WriteLine(Chainage.ToString(CultureInfo.InvariantCulture).PadLeft(20));
             //
             writer.WriteLine("COORDINATES");
             // Option 0 is written without coordinates, so a section read with skipped coordinate
             // lines comes back as option 0.
             if (CoordOp == 0) writer.WriteLine(CoordOp.ToString("0").PadLeft(5));
             else writer.WriteLine(CoordOp.ToString("0").PadLeft(5) + " " +
-                    coordXY[0].ToString("0.000").PadLeft(11) + " " +
-                    coordXY[1].ToString("0.000").PadLeft(11) + " " +
-                    coordXY[2].ToString("0.000").PadLeft(10) + " " +
-                    coordXY[3].ToString("0.000").PadLeft(11));
+                    coordXY[0].ToString("0.000", CultureInfo.InvariantCulture).PadLeft(11) + " " +
+                    coordXY[1].ToString("0.000", CultureInfo.InvariantCulture).PadLeft(11) + " " +
+                    coordXY[2].ToString("0.000", CultureInfo.InvariantCulture).PadLeft(10) + " " +
+                    coordXY[3].ToString("0.000", CultureInfo.InvariantCulture).PadLeft(11));
             //
             writer.WriteLine("FLOW DIRECTION");
             writer.WriteLine(FlowDirOp.ToString("0").PadLeft(5) + "      ");
@@ -739,7 +739,7 @@ namespace EvnoMex
             //
             //
             writer.WriteLine("DATUM");
-            writer.WriteLine(Datum.ToString("0.000").PadLeft(10));
+            writer.WriteLine(Datum.ToString("0.000", CultureInfo.InvariantCulture).PadLeft(10));
             if (ClosedSection > 0)
             {
                 writer.WriteLine("CLOSED SECTION");
@@ -752,7 +752,7 @@ namespace EvnoMex
             writer.WriteLine("DIVIDE X-Section");
             if (DivideOp == 0) writer.WriteLine(DivideOp.ToString("0"));
             else writer.WriteLine(DivideOp.ToString("0") + " " +
-                    DivideX.ToString("0.00").PadLeft(5));
+                    DivideX.ToString("0.00", CultureInfo.InvariantCulture).PadLeft(5));
             //
             writer.WriteLine("SECTION ID");
             if (XsId.Length == 0) writer.WriteLine("     ");
@@ -762,41 +762,41 @@ namespace EvnoMex
             writer.WriteLine(InterpOp.ToString("0").PadLeft(5));
             //
             writer.WriteLine("ANGLE");
-            writer.WriteLine(AngleX.ToString("0.00").PadLeft(8) + " " +
+            writer.WriteLine(AngleX.ToString("0.00", CultureInfo.InvariantCulture).PadLeft(8) + " " +
                 AngleOp.ToString("0").PadLeft(3));
             //
             writer.WriteLine("RESISTANCE NUMBERS");
             writer.WriteLine(ResistanceNuOp[0].ToString("0").PadLeft(4) + " " +
                 ResistanceNuOp[1].ToString("0").PadLeft(2) + " " +
-                ResistanceNuX[0].ToString("0.000").PadLeft(9) + " " +
-                ResistanceNuX[1].ToString("0.000").PadLeft(9) + " " +
-                ResistanceNuX[2].ToString("0.000").PadLeft(9) + " " +
-                ResistanceNuX[3].ToString("0.000").PadLeft(8) + " " +
-                ResistanceNuX[4].ToString("0.000").PadLeft(8));
+                ResistanceNuX[0].ToString("0.000", CultureInfo.InvariantCulture).PadLeft(9) + " " +
+                ResistanceNuX[1].ToString("0.000", CultureInfo.InvariantCulture).PadLeft(9) + " " +
+                ResistanceNuX[2].ToString("0.000", CultureInfo.InvariantCulture).PadLeft(9) + " " +
+                ResistanceNuX[3].ToString("0.000", CultureInfo.InvariantCulture).PadLeft(8) + " " +
+                ResistanceNuX[4].ToString("0.000", CultureInfo.InvariantCulture).PadLeft(8));
             //
             writer.WriteLine("PROFILE        " + ProfileN.ToString("0"));
             for (int i = 0; i < ProfileN; i++)
-                writer.WriteLine(ProfileC1_X[i].ToString("0.000").PadLeft(10) + " " +
-                    ProfileC2_Z[i].ToString("0.000").PadLeft(9) + " " +
-                    ProfileC3_R[i].ToString("0.000").PadLeft(9) +
+                writer.WriteLine(ProfileC1_X[i].ToString("0.000", CultureInfo.InvariantCulture).PadLeft(10) + " " +
+                    ProfileC2_Z[i].ToString("0.000", CultureInfo.InvariantCulture).PadLeft(9) + " " +
+                    ProfileC3_R[i].ToString("0.000", CultureInfo.InvariantCulture).PadLeft(9) +
                     "     <#" + ProfileC4_M[i].ToString("0") + "> " +
                     ProfileC5[i].ToString("0").PadLeft(5) + " " +
-                    ProfileC6[i].ToString("0.000").PadLeft(9) + " " +
+                    ProfileC6[i].ToString("0.000", CultureInfo.InvariantCulture).PadLeft(9) + " " +
                     ProfileC7[i].ToString("0").PadLeft(5));
             //
             writer.WriteLine("LEVEL PARAMS");
             writer.WriteLine(LevelParam[0].ToString("0").PadLeft(4) + " " +
                 LevelParam[1].ToString("0").PadLeft(2) + " " +
-                LevelParam[2].ToString("0.000").PadLeft(8) + " " +
+                LevelParam[2].ToString("0.000", CultureInfo.InvariantCulture).PadLeft(8) + " " +
                 LevelParam[3].ToString("0").PadLeft(2) + " " +
-                LevelParam[4].ToString("0.000").PadLeft(8) + " " +
+                LevelParam[4].ToString("0.000", CultureInfo.InvariantCulture).PadLeft(8) + " " +
                 LevelParam[5].ToString("0").PadLeft(3));
             //
             if (nHLevels > 0)
             {
                 writer.WriteLine("H-LEVELS        " + nHLevels.ToString("0"));
                 for (int i = 0; i < nHLevels; i++)
-                    writer.WriteLine(HLevels[i].ToString("0.00").PadLeft(10));
+                    writer.WriteLine(HLevels[i].ToString("0.00", CultureInfo.InvariantCulture).PadLeft(10));
             }
             writer.WriteLine("*******************************");
         }
@@ -902,7 +902,7 @@ namespace EvnoMex
                     }
                 }
                 //
-                if ((M[i] & 0x04) == 4) okM12 = false;
+                if ((M[i + 1] & 0x04) == 4) okM12 = false;
             }
             //
             return A;
