@@ -62,8 +62,8 @@ namespace EvnoMex
         /// </summary>
         private bool quietMode;
         /// <summary>
-        /// Set by the Escape key handler and polled between grids in the write loop. Nothing shown
-        /// here clears it once it is set.
+        /// Set by the Escape key handler and polled between grids in the write loop. It is cleared
+        /// when a write starts.
         /// </summary>
         bool okEscPressed;
 
@@ -929,7 +929,7 @@ namespace EvnoMex
             // itemRmOption is null until a header has been read. This handler has no okChanging
             // guard, so it also runs when an item is selected and stores the method back for that
             // item.
-            if (itemRmOption != null)
+            if (itemRmOption != null && comboBox_Items.SelectedIndex >= 0)
             {
                 int kI = comboBox_Items.SelectedIndex;
                 if (itemRmOption[kI] != comboBox_RM.SelectedIndex)
@@ -956,7 +956,7 @@ namespace EvnoMex
 
                 // Only a real change to the selected item's option is stored, and only that item
                 // is affected.
-                if ((itemExOption != null) && (itemExOption[kI] != checkBox_Extrapolation.Checked))
+                if ((itemExOption != null) && kI >= 0 && (itemExOption[kI] != checkBox_Extrapolation.Checked))
                 {
                     itemExOption[kI] = checkBox_Extrapolation.Checked;
                     comboBox_Items.Items[kI] = Get_line_comboBox_Items(kI);
@@ -1660,6 +1660,7 @@ namespace EvnoMex
             // Disabling the form blocks clicks during the long loop. KeyPreview still lets Escape
             // reach the key handler when DoEvents runs.
             Enabled = false;
+            okEscPressed = false;
 
             currentRegistration.VerifyCodeInFile();
 
