@@ -84,16 +84,16 @@ namespace EvnoMex
 
             _okChanging = false;
 
-            // Any command-line argument switches to quiet mode. args[0] is read as the point file
+            // Two or more command-line arguments switch to quiet mode. args[0] is read as the point file
             // and args[1] as the polyline file, message boxes are suppressed, and the form closes
             // after one run.
-            _quietMode = (args.Length > 0);
+            _quietMode = (args.Length > 1);
             _okESCpressed = false;
             if (_quietMode)
             {
                 button_ShpFileIn_Click(Path.GetFullPath(args[0]));
                 button_ShpFileInL_Click(Path.GetFullPath(args[1]));
-                button_button_createPolylineZ_Click(null, null);
+                if (textBox_ShpNameIn.Text != "" && textBox_ShpNameInL.Text != "") button_button_createPolylineZ_Click(null, null);
                 this.Close();
             }
         }
