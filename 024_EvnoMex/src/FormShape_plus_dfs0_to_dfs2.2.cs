@@ -177,7 +177,7 @@ namespace EvnoMex
 					// The name is split on every '.'. The middle pieces are joined again, and
 					// "_interp" goes before the last piece, e.g. "a.b.dfs2" becomes
 					// "a.b_interp.dfs2". A name without a dot, e.g. "grid", becomes
-					// "grid_interp.grid", because Pieces[0] and Pieces[1] are the same text.
+					// "grid_interp.grid", because its only piece is used for both parts.
 					string[] Pieces=_dfs2FileIn.FileName.Split(new char[]{'.'});
 					_dfs2FileOut.FileName = Pieces[0];
 					int i=1;
@@ -186,7 +186,7 @@ namespace EvnoMex
 						_dfs2FileOut.FileName+="."+Pieces[i];
 						i++;
 					}
-					_dfs2FileOut.FileName+="_interp."+Pieces[i];
+					_dfs2FileOut.FileName+="_interp."+Pieces[Math.Min(i,Pieces.Length-1)];
 				}
 				textBox_Dfs2NameOut.Text = _dfs2FileOut.FileName;
 				// The output uses the same folder entry as the input, so it is written next to the
@@ -511,9 +511,9 @@ namespace EvnoMex
 			textBox_northingOut.Text = _dfs2FileOut.Northing.ToString();
 			_okChanging = okChanging;
 			_dfs2FileOut.MzCart = new Cartography(_dfs2FileOut.ProjName,_dfs2FileOut.Longitude,_dfs2FileOut.Latitude,_dfs2FileOut.Orientation,true);
-			// When the origin is set from geographic coordinates, Rotation takes ProjectionNorth.
-			// The easting, northing and orientation handlers use OrientationProj instead.
-			_dfs2FileOut.Rotation=_dfs2FileOut.MzCart.ProjectionNorth;
+			// When the origin is set from geographic coordinates, Rotation takes OrientationProj,
+			// as in the easting, northing and orientation handlers.
+			_dfs2FileOut.Rotation=_dfs2FileOut.MzCart.OrientationProj;
 		}
 		private void GeoOriginUpdate()
 		{
