@@ -543,7 +543,7 @@ namespace EvnoMex
                     line = _dfs2FileOut.T[it].ToString(CultureInfo.CurrentCulture);
                     for (long i = 0; i < _nXYfs; i++)
                     {
-                        line = line + colSep + valuesDfs0[i, it];
+                        line = line + colSep + valuesDfs0[i, it].ToString(CultureInfo.InvariantCulture);
                     }
                     fileID.WriteLine(line);
                 }
