@@ -227,17 +227,16 @@ namespace EvnoMex
             updateComboBox_Path(_currentRegistration.FilePath[5], -1);
             _okChanging = false;
             _okEscPressed = false;
-            // A non-empty argument list switches on quiet mode: args[0] is taken as the shape file
-            // and args[1] as the dfs0 file, so both must be given or args[1] throws. The settings
-            // below are fixed for every unattended run, and the form closes as soon as the dfs2
-            // file has been created.
-            if (_quietMode = args.Length > 0)        //Quiet mode
+            // Two or more arguments switch on quiet mode: args[0] is taken as the shape file and
+            // args[1] as the dfs0 file. The settings below are fixed for every unattended run, and
+            // the form closes as soon as the dfs2 file has been created.
+            if (_quietMode = args.Length > 1)        //Quiet mode
             {
                 button_ShpFileIn_Click(Path.GetFullPath(args[0]));
                     // The name option must be set after the shape file has loaded, because loading
-                    // refills comboBox_dfs0Name from the attribute columns. Index 2 therefore
-                    // assumes the shape file has at least three columns.
-                    checkBox_dfs0Name.Checked=true;    comboBox_dfs0Name.SelectedIndex=2;
+                    // refills comboBox_dfs0Name from the attribute columns. Index 2 is therefore
+                    // only selected when the shape file has at least three columns.
+                    checkBox_dfs0Name.Checked=true;    if (comboBox_dfs0Name.Items.Count > 2) comboBox_dfs0Name.SelectedIndex=2;
                 button_Dfs0FileIn_Click(Path.GetFullPath(args[1]));
                     checkBox_ConvertUnitsSI.Checked=true;
                     textBox_gapDays.Text="1";
