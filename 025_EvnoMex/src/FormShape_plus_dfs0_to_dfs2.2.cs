@@ -326,12 +326,12 @@ namespace EvnoMex
                 csvFile.WriteLine(s);
                 for (long i = 0; i < _dfs2FileOut.nT; i++)
                 {
-                    // Dates are written in the current culture, but values use ToString with no
-                    // culture. With a comma decimal separator the values can clash with the comma
-                    // field delimiter.
+                    // Dates are written in the current culture, and values in the invariant
+                    // culture, so their decimal separator never clashes with the comma field
+                    // delimiter.
                     s = _dfs2FileOut.T[i].ToString(CultureInfo.CurrentCulture);
                     for (long j = 0; j < _nXYfs; j++)
-                        s = s + "," + valuesDfs0[j, i].ToString();
+                        s = s + "," + valuesDfs0[j, i].ToString(CultureInfo.InvariantCulture);
                     csvFile.WriteLine(s);
                 }
                 csvFile.Close();
