@@ -400,7 +400,7 @@ namespace EvnoMex
                                                       ref interpMessage, Extrapolation, Precondition, 
                                                       ref TriangleList, ref PointList, ref TArray);
                             if (interpMessage.Length > 0 ) _logfile.WriteLine(interpMessage);                            
-                            _dfs2FileOut.OkValues = true;
+                            _dfs2FileOut.OkValues = _dfs2FileOut.Values != null;
                             if (_dfs2FileOut.Values != null && Extrapolation) _dfs2FileOut.Extrapolation();
 
                         }
@@ -460,7 +460,7 @@ namespace EvnoMex
                             valD[pp, tt] = noDataValue;
                             ii = (int)Math.Round(_fsKY[pp], 0);
                             int jj = (int)Math.Round(_fsKX[pp], 0);
-                            if (0 <= jj && jj < _dfs2FileOut.nX && 0 <= ii && ii < _dfs2FileOut.nY &&
+                            if (_dfs2FileOut.OkValues && 0 <= jj && jj < _dfs2FileOut.nX && 0 <= ii && ii < _dfs2FileOut.nY &&
                                _dfs2FileOut.Values[ii, jj] != _dfs2FileOut.NoDataValue)
                                 valD[pp, tt] = _dfs2FileOut.Values[ii, jj];
                         }
@@ -472,7 +472,7 @@ namespace EvnoMex
                     
                     if (_dfs2FileOut.OkValues)
                     {
-                        if (factor != 1.0F) _dfs2FileOut.Values = Math2D.MultFactor(_dfs2FileOut.Values,
+                        if (factor != 1.0F && (tt == 0 || !radioButton_ValueSourceF.Checked)) _dfs2FileOut.Values = Math2D.MultFactor(_dfs2FileOut.Values,
                                     _dfs2FileOut.nY, _dfs2FileOut.nX, _dfs2FileOut.NoDataValue, factor);
                         // In trial mode, WriteMatrix receives _nMaxFree. The notice shown after
                         // the loop reports that only the first _nMaxFree by _nMaxFree values were
