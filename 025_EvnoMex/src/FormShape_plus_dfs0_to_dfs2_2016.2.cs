@@ -226,7 +226,7 @@ namespace EvnoMex
                     int k;
                     for (k = 1; k < tmpName.Length - 1; k++)
                         _dfs2FileOut.FileName = _dfs2FileOut.FileName + "." + tmpName[k];
-                    _dfs2FileOut.FileName = _dfs2FileOut.FileName + "_interp." + tmpName[k];
+                    _dfs2FileOut.FileName = _dfs2FileOut.FileName + "_interp." + tmpName[Math.Min(k, tmpName.Length - 1)];
                 }
 
                 textBox_Dfs2NameOut.Text = _dfs2FileOut.FileName;
@@ -599,7 +599,7 @@ namespace EvnoMex
 
         /// <summary>
         /// Projects longitude and latitude to easting and northing. It then rebuilds the
-        /// cartography and takes the rotation from ProjectionNorth.
+        /// cartography and takes the rotation from OrientationProj.
         /// </summary>
         private void ProjOriginUpdate()
         {
@@ -615,7 +615,7 @@ namespace EvnoMex
             _okChanging = okChanging;
 
             _dfs2FileOut.MzCart = new DHI.Projections.Cartography(_dfs2FileOut.ProjName, _dfs2FileOut.Longitude, _dfs2FileOut.Latitude, _dfs2FileOut.Orientation, true);
-            _dfs2FileOut.Rotation = _dfs2FileOut.MzCart.ProjectionNorth;
+            _dfs2FileOut.Rotation = _dfs2FileOut.MzCart.OrientationProj;
         }
 
         /// <summary>
