@@ -514,7 +514,7 @@ namespace EvnoMex
                                     okSim = true;
 
                                     // Reading simulated values for first plot:
-                                    if (Path.GetFileName(_MHtml.graphSimFile[i][j]).Equals("Shape_plus_dfs0_to_dfs2_Example_TimeInterp.dfs0"))
+                                    if (Path.GetFileName(_MHtml.graphSimFile[i][j]).Equals(Path.GetFileNameWithoutExtension(_dfs2FileOut.FileName) + "_TimeInterp.dfs0"))
                                     {  // Time interpolated File: Simulated
                                         dates = dfs0TimeInterp.T;
                                         // Plot items are numbered from 1, and dfs0 item indexes
