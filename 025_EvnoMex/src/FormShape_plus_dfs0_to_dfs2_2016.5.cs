@@ -430,10 +430,10 @@ namespace EvnoMex
             sout.WriteLine(txt);
             for (long it = 0; it < _dfs2FileOut.nT; it++)
             {
-               // Dates use the current culture, while values use the default ToString, so the CSV
-               // layout depends on the machine settings.
+               // Dates use the current culture, while values use the invariant culture, so the
+               // decimal separator is always a dot.
                txt = _dfs2FileOut.T[it].ToString(System.Globalization.CultureInfo.CurrentCulture);
-               for (long c = 0; c < _nXYfs; c++) txt = txt + "," + valuesDfs0[c, it].ToString();
+               for (long c = 0; c < _nXYfs; c++) txt = txt + "," + valuesDfs0[c, it].ToString(System.Globalization.CultureInfo.InvariantCulture);
                sout.WriteLine(txt);
             }
             sout.Close();
