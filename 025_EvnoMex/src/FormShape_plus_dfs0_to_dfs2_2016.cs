@@ -215,19 +215,17 @@ namespace EvnoMex
             updateComboBox_Path(_currentRegistration.FilePath[5], -1);
             _okChanging = false;
             _okEscPressed = false;
-            // Any command-line argument switches to quiet mode: args[0] is the shape file and
-            // args[1] the dfs0 file, so at least two arguments are required or indexing args[1]
-            // throws.
-            _quietMode = args.Length > 0;
+            // Two or more command-line arguments switch to quiet mode: args[0] is the shape file
+            // and args[1] the dfs0 file.
+            _quietMode = args.Length > 1;
             if (_quietMode)
             {
                 // Loads the shape file by name without a dialog; a missing file only logs and
                 // leaves the create button disabled, yet the steps below still run.
                 button_ShpFileIn_Click(args[0]);
                 checkBox_dfs0Name.Checked = true;
-                // Index 2 assumes the shape attribute table has at least three columns; with
-                // fewer, setting SelectedIndex throws.
-                comboBox_dfs0Name.SelectedIndex = 2;
+                // Index 2 is set only when the shape attribute table has at least three columns.
+                if (comboBox_dfs0Name.Items.Count > 2) comboBox_dfs0Name.SelectedIndex = 2;
                 button_Dfs0FileIn_Click(args[1]);
                 checkBox_ConvertUnitsSI.Checked = true;
                 textBox_gapDays.Text = "1"; //one day gap
@@ -346,7 +344,7 @@ namespace EvnoMex
                 filePath = System.IO.Path.GetDirectoryName(openFileDialog_ShpFileIn.FileName);
 
                 _currentRegistration.FilePath[1] = filePath;
-                updateComboBox_Path(_currentRegistration.FilePath[1], 0);
+                updateComboBox_Path(_currentRegistration.FilePath[1], -1);
                 UpdateInitialDir(filePath);
                 okOpen = OpenShapeFile();
                 if (!okOpen)
@@ -447,7 +445,7 @@ namespace EvnoMex
                 openFileDialog_ShpFileIn.InitialDirectory = filePath;
 
                 _currentRegistration.FilePath[1] = filePath;
-                updateComboBox_Path(_currentRegistration.FilePath[1], 0);
+                updateComboBox_Path(_currentRegistration.FilePath[1], -1);
                 UpdateInitialDir(filePath);
                 okOpen = OpenShapeFile();
                 if (!okOpen)
