@@ -87,6 +87,22 @@ namespace EvnoMex.Tests
             finally { Environment.CurrentDirectory = cwd; }
         }
 
+        /// <summary>
+        /// Starts the window of a form as its program does; true when the form closed itself
+        /// within ten seconds.
+        /// </summary>
+        public static bool ClosesItself(Form form)
+        {
+            bool closed = true;
+            Timer timeout = new Timer();
+            timeout.Interval = 10000;
+            timeout.Tick += (s, e) => { closed = false; form.Close(); };
+            timeout.Start();
+            Application.Run(form);
+            timeout.Dispose();
+            return closed;
+        }
+
         public static string NewFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), "evnomex_" + Guid.NewGuid().ToString("N"));

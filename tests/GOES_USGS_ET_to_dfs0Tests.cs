@@ -46,7 +46,7 @@ namespace EvnoMex.Tests
         {
             using (Dialogs d = new Dialogs())
             {
-                Assert.IsTrue(new FormGOES_USGS_ET_to_dfs0(new[] { csv, she }).IsDisposed);
+                Assert.IsTrue(Ui.ClosesItself(new FormGOES_USGS_ET_to_dfs0(new[] { csv, she })));
                 Assert.AreEqual(notices, d.Texts.Count);
                 return d.Texts.ToArray();
             }

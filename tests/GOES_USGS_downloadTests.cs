@@ -102,7 +102,7 @@ namespace EvnoMex.Tests
             File.WriteAllText("GOES_USGS_download_PixelsID_by_County.csv", counties);
             File.WriteAllText("pixels.txt", pixels);
             FormGOES_USGS_download form = new FormGOES_USGS_download(new[] { Path.Combine(_folder, "pixels.txt") });
-            Assert.IsTrue(form.IsDisposed);
+            Assert.IsTrue(Ui.ClosesItself(form));
             return File.ReadAllLines("RET.csv");
         }
 

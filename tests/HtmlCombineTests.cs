@@ -73,7 +73,7 @@ namespace EvnoMex.Tests
             string b = WritePage(Path.Combine(root, "set2"), "b", Year2000, "Well 2", "Well 1");
             using (Dialogs d = new Dialogs())
             {
-                Assert.IsTrue(new Form_HtmlCombine(new[] { a, b }).IsDisposed);
+                Assert.IsTrue(Ui.ClosesItself(new Form_HtmlCombine(new[] { a, b })));
                 Assert.AreEqual(new[] { Trial }, d.Texts);
             }
 
@@ -92,7 +92,7 @@ namespace EvnoMex.Tests
         {
             string root = Ui.NewFolder();
             string a = WritePage(Path.Combine(root, "set1"), "a", Year2000, "Well 1", "Well 2");
-            Assert.IsTrue(new Form_HtmlCombine(new[] { a }).IsDisposed);
+            Assert.IsTrue(Ui.ClosesItself(new Form_HtmlCombine(new[] { a })));
             Assert.AreEqual(new[] { "Well 1", "Well 2" }, new MSHEhtml(Path.Combine(root, "set1_rewritten")).graphTitle1);
 
             // a set 2 with a line that can't be read is discarded

@@ -112,7 +112,7 @@ namespace EvnoMex.Tests
             string coordinates = first == "a.jpg" ? "-79.982222,40.44615,250.5" : "151.21,-33.86,250.5";
 
             // the folder named from the one above it
-            Assert.IsTrue(Ui.InFolder(Path.GetDirectoryName(folder), () => new Form_Image_Locations_To_Kmz(new[] { Path.GetFileName(folder) })).IsDisposed);
+            Assert.IsTrue(Ui.ClosesItself(Ui.InFolder(Path.GetDirectoryName(folder), () => new Form_Image_Locations_To_Kmz(new[] { Path.GetFileName(folder) }))));
 
             Assert.AreEqual(new[] { Path.GetFileNameWithoutExtension(first) + " 0 " + coordinates }, Placemarks(Kml(folder)));
             ShapeFile shp = new ShapeFile(Path.Combine(folder, "Image_Locations.shp"));

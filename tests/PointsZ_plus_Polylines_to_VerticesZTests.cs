@@ -66,7 +66,7 @@ namespace EvnoMex.Tests
             Points(folder, null, 0, 0.05, 10, 4, 0, 30, 9, 9, 50);
             Lines(folder, new double[] { 0, 0, 1, 0, 3, 0, 4, 0 }, new double[] { 4, 0, 9, 9 });
             // the names as typed in the data folder
-            Assert.IsTrue(Ui.InFolder(folder, () => new FormPointsZ_plus_Polylines_to_VerticesZ(new[] { "points.shp", "lines.shp" })).IsDisposed);
+            Assert.IsTrue(Ui.ClosesItself(Ui.InFolder(folder, () => new FormPointsZ_plus_Polylines_to_VerticesZ(new[] { "points.shp", "lines.shp" }))));
 
             // the middle vertices interpolated along the line; the second line is cut by the trial
             Assert.AreEqual(new[] {

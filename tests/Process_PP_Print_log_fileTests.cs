@@ -97,7 +97,7 @@ namespace EvnoMex.Tests
             using (Dialogs d = new Dialogs())
             {
                 // the names as typed in the data folder
-                Assert.IsTrue(Ui.InFolder(folder, () => new FormProcess_PP_Print_log_file_2012(new[] { "model_PP_Print.log", "model.res11" })).IsDisposed);
+                Assert.IsTrue(Ui.ClosesItself(Ui.InFolder(folder, () => new FormProcess_PP_Print_log_file_2012(new[] { "model_PP_Print.log", "model.res11" }))));
                 Assert.IsEmpty(d.Texts);
             }
 

@@ -58,7 +58,7 @@ namespace EvnoMex.Tests
         public void QuietRunWritesThe30By40BilinearGrid()
         {
             string path = Write(Ui.NewFolder(), "dem.asc", Asc(4, 3, 100, 200, 10, -9999, "1 2 3 4", "5 6 7 8", "9 10 11 12"));
-            Assert.IsTrue(Ui.InFolder(Path.GetDirectoryName(path), () => new FormResample_ASCII_files(new[] { "dem.asc" })).IsDisposed);
+            Assert.IsTrue(Ui.ClosesItself(Ui.InFolder(Path.GetDirectoryName(path), () => new FormResample_ASCII_files(new[] { "dem.asc" }))));
 
             string output = Path.Combine(Path.GetDirectoryName(path), "dem_resampled.asc");
             Assert.AreEqual(new[] { "ncols         30", "nrows         40", "xllcorner     100", "yllcorner     200", "cellsize      10", "NODATA_value  -9999" },

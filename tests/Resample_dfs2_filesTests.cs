@@ -93,7 +93,7 @@ namespace EvnoMex.Tests
             string path = WriteDfs2(Ui.NewFolder(), "in.dfs2", 315000, 6118000, 1000, 65, 112, -1e-35f, (x, y) => 2 * x + 100 * y, GridCodes, Elevation);
             using (Dialogs d = new Dialogs())
             {
-                Assert.IsTrue(Ui.InFolder(Path.GetDirectoryName(path), () => new FormResample_dfs2_files(new[] { "in.dfs2" })).IsDisposed);
+                Assert.IsTrue(Ui.ClosesItself(Ui.InFolder(Path.GetDirectoryName(path), () => new FormResample_dfs2_files(new[] { "in.dfs2" }))));
                 Assert.AreEqual(new[] { "Only the first 50x50 values were saved." }, d.Texts);
             }
             string output = Path.Combine(Path.GetDirectoryName(path), "in_resampled.dfs2");

@@ -99,7 +99,7 @@ namespace EvnoMex.Tests
             for (int i = 0; i < 3; i++) WriteDfs0(folder, "st" + (i + 1), Series(10 * (i + 1)));
 
             // the names as typed in the data folder
-            Assert.IsTrue(Ui.InFolder(folder, () => new FormShape_plus_dfs0_to_dfs2(new[] { Path.GetFileName(shp), "st1.dfs0" })).IsDisposed);
+            Assert.IsTrue(Ui.ClosesItself(Ui.InFolder(folder, () => new FormShape_plus_dfs0_to_dfs2(new[] { Path.GetFileName(shp), "st1.dfs0" }))));
 
             DFS2_2016r dfs2 = ReadDfs2(Path.Combine(folder, "stations.dfs2"));
             Assert.AreEqual(new object[] { 23, 23, 100f, 500900.0, 2801900.0, 32, Start, Start.AddDays(31) },

@@ -116,7 +116,7 @@ namespace EvnoMex.Tests
             // every cell selected but the last one of the last row (smoothed 4)
             WriteDfs2(folder, "sel.dfs2", GridCodes, new float[,] { { 1, 1, 1, 1 }, { 2, 2, 2, 2 }, { 1, 1, 1, 0 } });
             // named as on the command line, from their folder
-            Assert.IsTrue(Ui.InFolder(folder, () => new FormSmooth_dfs2_files_2016(new[] { "rain.dfs2", "sel.dfs2" })).IsDisposed);
+            Assert.IsTrue(Ui.ClosesItself(Ui.InFolder(folder, () => new FormSmooth_dfs2_files_2016(new[] { "rain.dfs2", "sel.dfs2" }))));
 
             // the 11 selected smoothed values sorted: 0.75 1.5 1.8 2 2.25 3 4.5 5 5.4 6.75 7.5;
             // 95th percentile at position 0.95 * 10 = 9.5, 5th at 0.5

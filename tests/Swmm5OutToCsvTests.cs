@@ -51,7 +51,7 @@ namespace EvnoMex.Tests
         {
             string path = WriteOut(Ui.NewFolder());
             // the name as typed in the data folder
-            Assert.IsTrue(Ui.InFolder(Path.GetDirectoryName(path), () => new FormSwmm5OutToCsv(new[] { "model.out" })).IsDisposed);
+            Assert.IsTrue(Ui.ClosesItself(Ui.InFolder(Path.GetDirectoryName(path), () => new FormSwmm5OutToCsv(new[] { "model.out" }))));
 
             string[] csv = File.ReadAllLines(Path.Combine(Path.GetDirectoryName(path), "model_Node_Depth.csv"));
             Assert.AreEqual("Time,J1", csv[0]);

@@ -113,7 +113,7 @@ namespace EvnoMex.Tests
             // the names as given on the command line, in the current folder
             using (Dialogs d = new Dialogs())
             {
-                Assert.IsTrue(Ui.InFolder(folder, () => new Formdfs0_x_dfs2_2012(new[] { "s.dfs0", "g.dfs2" })).IsDisposed);
+                Assert.IsTrue(Ui.ClosesItself(Ui.InFolder(folder, () => new Formdfs0_x_dfs2_2012(new[] { "s.dfs0", "g.dfs2" }))));
                 Assert.AreEqual(new[] { "Only the first 50x50 values were saved." }, d.Texts);
             }
 

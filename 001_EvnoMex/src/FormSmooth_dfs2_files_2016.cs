@@ -75,7 +75,7 @@ namespace EvnoMex
                 checkBox_InSel.Checked= args.Length > 1;
                 if (args.Length > 1) button_FileInSel_Click(args[1]);
                 button_Write_Click(null, null);
-                Close();
+                Load += delegate { Close(); };
             }
         }
 

@@ -13,8 +13,7 @@ namespace EvnoMex
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            // A command-line run does its work and closes the form inside the constructor; the
-            // window is started only when the form is still there.
+            // A form that closed itself inside its constructor is not started.
             FormSmooth_dfs2_files_2016 form = new FormSmooth_dfs2_files_2016(args);
             if (!form.IsDisposed) Application.Run(form);
         }

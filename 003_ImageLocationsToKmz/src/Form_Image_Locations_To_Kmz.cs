@@ -70,7 +70,7 @@ namespace Image_Locations_To_Kmz
                 checkBox_shp.Checked = true;
                 button_createShapeF_Click(null, null);
 
-                Close();
+                Load += delegate { Close(); };
 
             }
 

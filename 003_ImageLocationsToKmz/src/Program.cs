@@ -15,8 +15,7 @@ namespace Image_Locations_To_Kmz
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             // Command-line arguments are passed through so the form can run unattended.
-            // A command-line run does its work and closes the form inside the constructor; the
-            // window is started only when the form is still there.
+            // A form that closed itself inside its constructor is not started.
             Form_Image_Locations_To_Kmz form = new Form_Image_Locations_To_Kmz(args);
             if (!form.IsDisposed) Application.Run(form);
         }

@@ -74,7 +74,7 @@ namespace EvnoMex
                 this.button_CreateDfs0_Click(null, null);
                 this.button_FileSHE_Click(Path.GetFullPath(args[1]));
                 this.button_ModifySHE_Click(null, null);
-                this.Close();
+                this.Load += delegate { this.Close(); };
             }
         }
 

@@ -85,7 +85,7 @@ namespace EvnoMex
 				button_Dfs0FileIn_Click( Path.GetFullPath( args[ 0 ] ) );
                 button_Dfs2FileIn_Click( Path.GetFullPath( args[ 1 ] ) );
                 if( button_createDfs2.Enabled && _dfs0FileIn.OkHeader && _dfs2FileIn.OkHeader ) button_createDfs2_Click( null, null );
-                Close();
+                Load += delegate { Close(); };
 			}
 		}
 

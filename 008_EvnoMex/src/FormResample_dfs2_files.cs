@@ -90,7 +90,7 @@ namespace EvnoMex
                 checkBox_Extrapolation.Checked = false;
                 button_Execute_Click(null, null);
                 button_Write_Click(null, null);
-                Close();
+                Load += delegate { Close(); };
             }
         }
 

@@ -86,7 +86,7 @@ namespace EvnoMex
             if (_quietMode)
             {
                 button_FilePP_Print_Click(Array.ConvertAll(args, Path.GetFullPath));
-                Close();
+                Load += delegate { Close(); };
             }
         }
       
@@ -1633,7 +1633,7 @@ namespace EvnoMex
             object sender, FormClosingEventArgs e)
         {
             // The log is closed without being shown, and usage is recorded, when the window
-            // closes. A quiet run closes the form before it has a window, which skips this handler.
+            // closes.
             _logfile.Close(false);
             _UT.Record();
         }

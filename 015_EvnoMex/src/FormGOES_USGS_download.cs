@@ -81,7 +81,7 @@ namespace EvnoMex
                 // Lowers the output end year by one before processing in batch mode.
                 numericUpDown_yEnd.Value--;
                 button_process_Click(null, null);
-                Close();
+                Load += delegate { Close(); };
             }
 
         }

@@ -241,7 +241,7 @@ namespace EvnoMex
 
                 button_Write_Click(null, null);
 
-                Close();
+                Load += delegate { Close(); };
 
             }
 

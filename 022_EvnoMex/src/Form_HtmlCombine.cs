@@ -104,7 +104,7 @@ namespace EvnoMex
                 numericUpDown_Height.Value = 600;
                 checkBox_SupressBlankLinesAndRef.Checked = true;
                 button_Combine_Click(null, null);
-                Close();
+                Load += delegate { Close(); };
             }
         }
         #endregion
@@ -1083,8 +1083,7 @@ namespace EvnoMex
         }
 
         /// <summary>
-        /// Usage is recorded once, when the window closes; not in batch mode, whose Close in the
-        /// constructor disposes the form before it has a window, so no closing event is raised.
+        /// Usage is recorded once, when the window closes.
         /// </summary>
         private void Form_HtmlCombine_FormClosing(object sender, FormClosingEventArgs e)
         {

@@ -94,7 +94,7 @@ namespace EvnoMex
                 button_ShpFileIn_Click(Path.GetFullPath(args[0]));
                 button_ShpFileInL_Click(Path.GetFullPath(args[1]));
                 if (textBox_ShpNameIn.Text != "" && textBox_ShpNameInL.Text != "") button_button_createPolylineZ_Click(null, null);
-                this.Close();
+                this.Load += delegate { this.Close(); };
             }
         }
 

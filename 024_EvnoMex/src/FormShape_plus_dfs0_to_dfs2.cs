@@ -245,7 +245,7 @@ namespace EvnoMex
                     // control. It throws if the control is already at its Maximum.
                     numericUpDown_DEmo.Value += 1;
                 button_createDfs2_Click(null, null);
-                Close();
+                Load += delegate { Close(); };
             }
         }
 

@@ -236,7 +236,7 @@ namespace EvnoMex
                 // Runs the whole conversion with null sender and event args, so that handler must
                 // not rely on either; the form then closes without being shown.
                 button_createDfs2_Click(null, null);
-                Close();
+                Load += delegate { Close(); };
             }
         }
 
