@@ -797,10 +797,10 @@ namespace EvnoMex
                 {
                     int i1 = iSS[n1];
                     int i2 = iSS[n1 + 1];
-                    // The && binds before the ||, so two units with equal chainage are ordered by
-                    // label rank even when they sit on different branches.
-                    if (branchNames[i1].Equals(branchNames[i2], StringComparison.OrdinalIgnoreCase) && chainages[i1] > chainages[i2]
-                        || (chainages[i1] == chainages[i2] && iSS1inv[i1] > iSS1inv[i2]))
+                    // Units are swapped only on the same branch: by chainage, then by label rank
+                    // for equal chainage.
+                    if (branchNames[i1].Equals(branchNames[i2], StringComparison.OrdinalIgnoreCase) && (chainages[i1] > chainages[i2]
+                        || (chainages[i1] == chainages[i2] && iSS1inv[i1] > iSS1inv[i2])))
                     {
                         iSS[n1] = i2;
                         iSS[n1 + 1] = i1;
@@ -813,8 +813,8 @@ namespace EvnoMex
                 {
                     int i1 = iSS[n1 - 1];
                     int i2 = iSS[n1];
-                    if (branchNames[i1].Equals(branchNames[i2], StringComparison.OrdinalIgnoreCase) && chainages[i1] > chainages[i2]
-                        || (chainages[i1] == chainages[i2] && iSS1inv[i1] > iSS1inv[i2]))
+                    if (branchNames[i1].Equals(branchNames[i2], StringComparison.OrdinalIgnoreCase) && (chainages[i1] > chainages[i2]
+                        || (chainages[i1] == chainages[i2] && iSS1inv[i1] > iSS1inv[i2])))
                     {
                         iSS[n1 - 1] = i2;
                         iSS[n1] = i1;
@@ -1090,8 +1090,9 @@ namespace EvnoMex
             if (!sFile1.Equals(sFile2)) return false;
 
             //text compare, not comparing comments, but the rest; should be sufficient for debugging
-            StreamReader sr1 = new StreamReader(System.IO.Path.Combine(FilePath, FileName));
-            StreamReader sr2 = new StreamReader(System.IO.Path.Combine(comp.FilePath, comp.FileName));
+            using (StreamReader sr1 = new StreamReader(System.IO.Path.Combine(FilePath, FileName)))
+            using (StreamReader sr2 = new StreamReader(System.IO.Path.Combine(comp.FilePath, comp.FileName)))
+            {
             string s1;
             // Loops over the first file only, so if the second file has extra lines after the
             // first one ends, the result is still true.
@@ -1106,6 +1107,7 @@ namespace EvnoMex
                     if (!s1.Equals(s2)) return false;
             }
             return true;
+            }
 
         }
         
