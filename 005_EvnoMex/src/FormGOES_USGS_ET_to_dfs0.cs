@@ -65,15 +65,18 @@ namespace EvnoMex
 
             this._okChanging = false;
             this._okESCpressed = false;
-            // Any argument switches to unattended mode: args[0] is the CSV path and args[1] the
-            // SHE file path, so both must be given. The four steps run in the order a user would
-            // click them, and the form closes before it is ever shown.
+            // Any argument switches to unattended mode: args[0] is the CSV path and an optional
+            // args[1] the SHE file path. The steps run in the order a user would click them, and
+            // the form closes before it is ever shown.
             if (this._quietMode = args.Length != 0)
             {
                 this.button_FileCsv_Click(Path.GetFullPath(args[0]));
                 this.button_CreateDfs0_Click(null, null);
-                this.button_FileSHE_Click(Path.GetFullPath(args[1]));
-                this.button_ModifySHE_Click(null, null);
+                if (args.Length > 1)
+                {
+                    this.button_FileSHE_Click(Path.GetFullPath(args[1]));
+                    this.button_ModifySHE_Click(null, null);
+                }
                 this.Load += delegate { this.Close(); };
             }
         }
