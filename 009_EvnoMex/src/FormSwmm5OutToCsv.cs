@@ -306,13 +306,13 @@ namespace EvnoMex
                         switch (comboBox_Object.SelectedIndex)
                         {
                             case 0: //Subcatchment
-                                tsRow += "," + outfile.SeekSubDataAtTimeStep(indexStep, arrayCheck[ic], comboBox_Field.SelectedIndex);
+                                tsRow += "," + outfile.SeekSubDataAtTimeStep(indexStep, arrayCheck[ic], comboBox_Field.SelectedIndex).ToString(System.Globalization.CultureInfo.InvariantCulture);
                                 break;
                             case 1: //Node
-                                tsRow += "," + outfile.SeekNodeDataAtTimeStep(indexStep, arrayCheck[ic], comboBox_Field.SelectedIndex);
+                                tsRow += "," + outfile.SeekNodeDataAtTimeStep(indexStep, arrayCheck[ic], comboBox_Field.SelectedIndex).ToString(System.Globalization.CultureInfo.InvariantCulture);
                                 break;
                             case 2: //Link
-                                tsRow += "," + outfile.SeekLinkDataAtTimeStep(indexStep, arrayCheck[ic], comboBox_Field.SelectedIndex);
+                                tsRow += "," + outfile.SeekLinkDataAtTimeStep(indexStep, arrayCheck[ic], comboBox_Field.SelectedIndex).ToString(System.Globalization.CultureInfo.InvariantCulture);
                                 break;
                         }
                         // Progress text and message pumping happen only every tenth value, so the

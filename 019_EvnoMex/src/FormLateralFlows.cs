@@ -1072,7 +1072,7 @@ namespace EvnoMex
                     for (int i = 0; i < header.Length; i++)
                     {
                         s += ",";
-                        if (valuesDfs0[i, iT - iT0] != NoData0) s += valuesDfs0[i, iT - iT0].ToString();
+                        if (valuesDfs0[i, iT - iT0] != NoData0) s += valuesDfs0[i, iT - iT0].ToString(System.Globalization.CultureInfo.InvariantCulture);
                     }
                         csvWriter.WriteLine(s);
                 }

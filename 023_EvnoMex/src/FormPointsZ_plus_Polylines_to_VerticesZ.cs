@@ -799,7 +799,7 @@ namespace EvnoMex
                 {
                     // LineID here is the input record index i, not the count of written lines used
                     // for LineNum in the shapefile, so skipped lines leave gaps in the numbering.
-                    sw.WriteLine(i + "," + j + "," + PntL[i][j].X.ToString() + "," + PntL[i][j].Y.ToString() + "," + ZL[i][j].ToString());
+                    sw.WriteLine(i + "," + j + "," + PntL[i][j].X.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + PntL[i][j].Y.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + ZL[i][j].ToString(System.Globalization.CultureInfo.InvariantCulture));
                 }
                 nLine++;
                 toolStripProgressBar1.Value = i + 1;
