@@ -95,6 +95,12 @@ namespace EvnoMex.Tests
             Assert.IsTrue(Ui.ClosesItself(new Form_HtmlCombine(new[] { a })));
             Assert.AreEqual(new[] { "Well 1", "Well 2" }, new MSHEhtml(Path.Combine(root, "set1_rewritten")).graphTitle1);
 
+            // a page of fifty graphs, the most a page holds
+            root = Ui.NewFolder();
+            a = WritePage(Path.Combine(root, "set1"), "a", Year2000, Enumerable.Range(1, 50).Select(i => "Well " + i).ToArray());
+            Assert.IsTrue(Ui.ClosesItself(new Form_HtmlCombine(new[] { a })));
+            Assert.AreEqual(50, new MSHEhtml(Path.Combine(root, "set1_rewritten")).graphTitle1.Length);
+
             // a set 2 with a line that can't be read is discarded
             root = Ui.NewFolder();
             a = WritePage(Path.Combine(root, "set1"), "a", Year2000, "Well 1");

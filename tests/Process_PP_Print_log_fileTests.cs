@@ -120,6 +120,18 @@ namespace EvnoMex.Tests
         }
 
         [Test]
+        public void QuietRunWithTheLogAloneWritesTheCouplings()
+        {
+            string folder = Ui.NewFolder();
+            WriteGrid(folder, Utm, -81, 0);
+            WriteLog(folder, RiverLinks, Flooding, Drainage);
+            using (new Dialogs())
+                Assert.IsTrue(Ui.ClosesItself(Ui.InFolder(folder, () => new FormProcess_PP_Print_log_file_2012(new[] { "model_PP_Print.log" }))));
+            Assert.AreEqual(new[] { "500100,200 500100,300", "500200,200 500300,200" }, Lines(Path.Combine(folder, "model_MSHE_Links.shp")));
+            Assert.IsTrue(File.Exists(Path.Combine(folder, "model_drainage_coupling.shp")));
+        }
+
+        [Test]
         public void LogWithoutCouplingTablesGivesLinksAndTheExtendedPrintHint()
         {
             string folder = Ui.NewFolder();

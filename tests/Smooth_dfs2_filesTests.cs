@@ -109,6 +109,15 @@ namespace EvnoMex.Tests
         }
 
         [Test]
+        public void QuietRunWithoutASelectionFileWritesTheCappedFile()
+        {
+            string folder = Ui.NewFolder();
+            WriteDfs2(folder, "rain.dfs2", new eumQuantity(eumItem.eumIRainfall), Grid, Scale(Grid, 2));
+            Assert.IsTrue(Ui.ClosesItself(Ui.InFolder(folder, () => new FormSmooth_dfs2_files_2016(new[] { "rain.dfs2" }))));
+            Assert.IsTrue(File.Exists(Path.Combine(folder, "rain_smoothed_1_capped.dfs2")));
+        }
+
+        [Test]
         public void QuietRunSmoothsAndCapsAtThePercentilesOfTheSelectedCells()
         {
             string folder = Ui.NewFolder();
