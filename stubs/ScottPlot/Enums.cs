@@ -1,5 +1,5 @@
 // Stand-in for the ScottPlot 4.0 enumerations that the graph code of tools 024 and 025 passes to
-// Plot (FormShape_plus_dfs0_to_dfs2.4.cs, FormShape_plus_dfs0_to_dfs2_2016.4.cs): the values they
+// Plot (FormShape_plus_dfs0_to_dfs2.CreateDfs2.cs, FormShape_plus_dfs0_to_dfs2_2016.CreateDfs2.cs): the values they
 // name, and the legend's default place.
 namespace ScottPlot
 {

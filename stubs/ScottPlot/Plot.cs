@@ -1,5 +1,5 @@
 // Stand-in for ScottPlot 4.0's Plot, as the graph code of tools 024 and 025 calls it
-// (FormShape_plus_dfs0_to_dfs2.4.cs, FormShape_plus_dfs0_to_dfs2_2016.4.cs): one figure of the given
+// (FormShape_plus_dfs0_to_dfs2.CreateDfs2.cs, FormShape_plus_dfs0_to_dfs2_2016.CreateDfs2.cs): one figure of the given
 // size with a line series, a marker series, labels, grid spacing, tick format and legend, saved as a
 // PNG. It draws with the served ScottPlot 5. Layout(...) changes nothing (ScottPlot 5 sizes its axis
 // panels itself); the legend's shadow and fixed line width are not drawn.
