@@ -197,8 +197,8 @@ namespace Image_Locations_To_Kmz
             this.MinimumSize = new System.Drawing.Size(600, 230);
             this.Name = "Form_Image_Locations_To_Kmz";
             this.Text = "Create Kmz File from GPS Location in the header of the Images";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form_Points_From_Pictures_FormClosing);
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Form_Points_From_Pictures_KeyDown);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form_Image_Locations_To_Kmz_FormClosing);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Form_Image_Locations_To_Kmz_KeyDown);
             this.menuStrip1.ResumeLayout(false);
             this.menuStrip1.PerformLayout();
             this.statusStrip1.ResumeLayout(false);

@@ -523,7 +523,7 @@ namespace Image_Locations_To_Kmz
 
 
               
-        private void Form_Points_From_Pictures_FormClosing(object sender, FormClosingEventArgs e)
+        private void Form_Image_Locations_To_Kmz_FormClosing(object sender, FormClosingEventArgs e)
         {
             _logfile.Close(false);
             _UT.Record();
@@ -549,7 +549,7 @@ namespace Image_Locations_To_Kmz
         /// Escape only sets a flag; the writer loops see it because they call Application.DoEvents
         /// between points.
         /// </summary>
-        private void Form_Points_From_Pictures_KeyDown(object sender, KeyEventArgs e)
+        private void Form_Image_Locations_To_Kmz_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Escape)
             {

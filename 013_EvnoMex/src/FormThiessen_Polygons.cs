@@ -63,9 +63,9 @@ public class FormThiessen_Polygons : Form
 	private void licenseToolStripMenuItem_Click(object sender, EventArgs e)
 	{
         _currentRegistration.VerifyCodeInFile();
-        FormAbout formA_bout = new FormAbout(_currentRegistration,
+        FormAbout formAbout = new FormAbout(_currentRegistration,
                "Tool to create Thiessen Polygons from a point shape file");
-        formA_bout.ShowDialog();
+        formAbout.ShowDialog();
 	}
 
 	private void updateComboBox_Path(string filePath)

@@ -382,11 +382,11 @@ namespace EvnoMex
             _logfile.WriteLine(sMes);
             listBox1.Items.Add(sMes);
 
-            // Count of pixels that do have a county, despite the name.
-            long nNoCounty = _nIDs - nNoCountyNIDs;
-            long[] iNIDs = new long[nNoCounty];
-            String[] iTIDs = new String[nNoCounty];
-            String[] iCIDs = new String[nNoCounty];
+            // Count of pixels that do have a county.
+            long nWithCounty = _nIDs - nNoCountyNIDs;
+            long[] iNIDs = new long[nWithCounty];
+            String[] iTIDs = new String[nWithCounty];
+            String[] iCIDs = new String[nWithCounty];
 
             sMes = "Pixel ID , County";
             _logfile.WriteLine(sMes);
@@ -408,7 +408,7 @@ namespace EvnoMex
             // Pixels with no county are dropped, since only county files are downloaded.
             if (nNoCountyNIDs > 0)
             {
-                _nIDs = nNoCounty;
+                _nIDs = nWithCounty;
                 _NIDs = iNIDs;
                 _TIDs = iTIDs;
                 _CIDs = iCIDs;

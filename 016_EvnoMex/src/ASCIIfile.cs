@@ -96,11 +96,11 @@ namespace EvnoMex {
 		}
 		private void GetZoomOutFactor() {
 			ZoomOutFactor = 1;
-			// Estimated grid size in gigabytes at 4 bytes per float, despite the name. With a 0.4
+			// Estimated grid size in gigabytes at 4 bytes per float. With a 0.4
 			// limit, a 20000 x 20000 grid gives 1.6, so ZoomOutFactor becomes 4.
-			double MbytesMax = ncols * (4f / 1000000000.0) * (double)nrows;
-			double MaxMegaByteAllowed = 0.4;
-			while (MbytesMax / (double)(ZoomOutFactor) > MaxMegaByteAllowed) ZoomOutFactor++;
+			double GbytesMax = ncols * (4f / 1000000000.0) * (double)nrows;
+			double MaxGigaByteAllowed = 0.4;
+			while (GbytesMax / (double)(ZoomOutFactor) > MaxGigaByteAllowed) ZoomOutFactor++;
 		}
 		public string Read() {
 			// Snapshot of the current state. Every failure path restores it with Copy, so a failed

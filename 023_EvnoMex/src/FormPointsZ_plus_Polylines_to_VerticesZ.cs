@@ -491,7 +491,7 @@ namespace EvnoMex
         }
 
 
-        private void FormProfiles_from_Points_FormClosing(object sender, FormClosingEventArgs e)
+        private void FormPointsZ_plus_Polylines_to_VerticesZ_FormClosing(object sender, FormClosingEventArgs e)
         {
             _logfile.Close(false);
             _UT.Record();
@@ -1130,7 +1130,7 @@ namespace EvnoMex
             this.MinimumSize = new System.Drawing.Size(610, 337);
             this.Name = "FormPointsZ_plus_Polylines_to_VerticesZ";
             this.Text = "Point Z plus polylines shape files to point Z shape file with vertices";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormProfiles_from_Points_FormClosing);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormPointsZ_plus_Polylines_to_VerticesZ_FormClosing);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FormPointsZ_plus_Polylines_to_VerticesZ_KeyDown);
             this.menuStrip1.ResumeLayout(false);
             this.menuStrip1.PerformLayout();
