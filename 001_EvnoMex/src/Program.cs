@@ -13,9 +13,7 @@ namespace EvnoMex
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            // A form that closed itself inside its constructor is not started.
-            FormSmooth_dfs2_files_2016 form = new FormSmooth_dfs2_files_2016(args);
-            if (!form.IsDisposed) Application.Run(form);
+            Application.Run(new FormSmooth_dfs2_files_2016(args));
         }
     }
 }

@@ -15,9 +15,7 @@ namespace Image_Locations_To_Kmz
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             // Command-line arguments are passed through so the form can run unattended.
-            // A form that closed itself inside its constructor is not started.
-            Form_Image_Locations_To_Kmz form = new Form_Image_Locations_To_Kmz(args);
-            if (!form.IsDisposed) Application.Run(form);
+            Application.Run(new Form_Image_Locations_To_Kmz(args));
         }
     }
 }

@@ -13,9 +13,7 @@ namespace EvnoMex
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            // A form that closed itself inside its constructor is not started.
-            FormGOES_USGS_ET_to_dfs0 form = new FormGOES_USGS_ET_to_dfs0(args);
-            if (!form.IsDisposed) Application.Run(form);
+            Application.Run(new FormGOES_USGS_ET_to_dfs0(args));
         }
     }
 }

@@ -13,9 +13,7 @@ namespace EvnoMex
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            // A form that closed itself inside its constructor is not started.
-            Formdfs0_x_dfs2_2012 form = new Formdfs0_x_dfs2_2012(args);
-            if (!form.IsDisposed) Application.Run(form);
+            Application.Run(new Formdfs0_x_dfs2_2012(args));
         }
     }
 }

@@ -13,9 +13,7 @@ namespace EvnoMex
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            // A form that closed itself inside its constructor is not started.
-            FormResample_dfs2_files form = new FormResample_dfs2_files(args);
-            if (!form.IsDisposed) Application.Run(form);
+            Application.Run(new FormResample_dfs2_files(args));
         }
     }
 }

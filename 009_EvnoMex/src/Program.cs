@@ -16,9 +16,7 @@ namespace EvnoMex
             // These two calls must run before any form is created, so the form built from the
             // command-line arguments gets visual styles and GDI+ text defaults.
             Application.SetCompatibleTextRenderingDefault(false);
-            // A form that closed itself inside its constructor is not started.
-            FormSwmm5OutToCsv form = new FormSwmm5OutToCsv(args);
-            if (!form.IsDisposed) Application.Run(form);
+            Application.Run(new FormSwmm5OutToCsv(args));
         }
     }
 }

@@ -13,9 +13,7 @@ namespace EvnoMex
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            // A form that closed itself inside its constructor is not started.
-            FormProcess_PP_Print_log_file_2012 form = new FormProcess_PP_Print_log_file_2012(args);
-            if (!form.IsDisposed) Application.Run(form);
+            Application.Run(new FormProcess_PP_Print_log_file_2012(args));
         }
     }
 }

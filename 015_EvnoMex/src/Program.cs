@@ -13,9 +13,7 @@ namespace EvnoMex
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            // A form that closed itself inside its constructor is not started.
-            FormGOES_USGS_download form = new FormGOES_USGS_download(args);
-            if (!form.IsDisposed) Application.Run(form);
+            Application.Run(new FormGOES_USGS_download(args));
         }
     }
 }

@@ -13,9 +13,7 @@ namespace EvnoMex
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            // A form that closed itself inside its constructor is not started.
-            Form_HtmlCombine form = new Form_HtmlCombine(args);
-            if (!form.IsDisposed) Application.Run(form);
+            Application.Run(new Form_HtmlCombine(args));
         }
     }
 }

@@ -13,9 +13,7 @@ namespace EvnoMex
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            // A form that closed itself inside its constructor is not started.
-            FormPointsZ_plus_Polylines_to_VerticesZ form = new FormPointsZ_plus_Polylines_to_VerticesZ(args);
-            if (!form.IsDisposed) Application.Run(form);
+            Application.Run(new FormPointsZ_plus_Polylines_to_VerticesZ(args));
         }
     }
 }

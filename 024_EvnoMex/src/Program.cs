@@ -15,9 +15,7 @@ namespace EvnoMex
             // These two calls must run before any form is created, so the form built from the
             // command-line arguments gets visual styles and GDI+ text defaults.
             Application.SetCompatibleTextRenderingDefault(false);
-            // A form that closed itself inside its constructor is not started.
-            FormShape_plus_dfs0_to_dfs2 form = new FormShape_plus_dfs0_to_dfs2(args);
-            if (!form.IsDisposed) Application.Run(form);
+            Application.Run(new FormShape_plus_dfs0_to_dfs2(args));
         }
     }
 }
