@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -85,6 +86,15 @@ namespace EvnoMex.Tests
             Environment.CurrentDirectory = folder;
             try { return start(); }
             finally { Environment.CurrentDirectory = cwd; }
+        }
+
+        /// <summary>Runs start as on a system whose regional settings are those of culture name.</summary>
+        public static T InCulture<T>(string name, Func<T> start)
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo(name);
+            try { return start(); }
+            finally { CultureInfo.CurrentCulture = culture; }
         }
 
         /// <summary>

@@ -2,11 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using EGIS.ShapeFileLib;
 using Image_Locations_To_Kmz;
 using Ionic.Zip;
@@ -111,8 +113,8 @@ namespace EvnoMex.Tests
             double[] at = first == "a.jpg" ? new[] { -79.9822222, 40.44615 } : new[] { 151.21, -33.86 };
             string coordinates = first == "a.jpg" ? "-79.982222,40.44615,250.5" : "151.21,-33.86,250.5";
 
-            // the folder named from the one above it
-            Assert.IsTrue(Ui.ClosesItself(Ui.InFolder(Path.GetDirectoryName(folder), () => new Form_Image_Locations_To_Kmz(new[] { Path.GetFileName(folder) }))));
+            // the folder named from the one above it, on a system with a decimal comma
+            Assert.IsTrue(Ui.ClosesItself(Ui.InCulture("de-DE", () => Ui.InFolder(Path.GetDirectoryName(folder), () => new Form_Image_Locations_To_Kmz(new[] { Path.GetFileName(folder) })))));
 
             Assert.AreEqual(new[] { Path.GetFileNameWithoutExtension(first) + " 0 " + coordinates }, Placemarks(Kml(folder)));
             ShapeFile shp = new ShapeFile(Path.Combine(folder, "Image_Locations.shp"));
@@ -123,7 +125,8 @@ namespace EvnoMex.Tests
             Assert.AreEqual(new[] { "FileName", "Date", "Longitude", "Latitude", "Altitude" }, shp.GetAttributeFieldNames());
             string[] values = shp.GetAttributeFieldValues(0);
             StringAssert.EndsWith(first, values[0]);
-            Assert.AreEqual(new[] { new DateTime(2019, 7, 14, 10, 20, 30).ToString(), at[0].ToString(), at[1].ToString(), 250.5.ToString() }, values.Skip(1));
+            // the date as the system writes it; the numbers with a decimal point, as dBase has them
+            Assert.AreEqual(new[] { new DateTime(2019, 7, 14, 10, 20, 30).ToString(new CultureInfo("de-DE")), at[0].ToString(CultureInfo.InvariantCulture), at[1].ToString(CultureInfo.InvariantCulture), "250.5" }, values.Skip(1));
             StringAssert.StartsWith("GEOGCS[\"GCS_WGS_1984\"", File.ReadAllText(Path.Combine(folder, "Image_Locations.prj")));
             StringAssert.Contains("Trial Version: Only 1 Point written to file.", File.ReadAllText(Path.Combine(folder, "Image_Locations.log")));
         }
@@ -142,6 +145,16 @@ namespace EvnoMex.Tests
             PointD p = shp.GetShapeDataD(0)[0][0];
             Assert.AreEqual(new[] { 0.0, 0.0 }, new[] { p.X, p.Y });
             Assert.AreEqual(new[] { written.ToString(), "0", "0", "0" }, shp.GetAttributeFieldValues(0).Skip(1));
+        }
+
+        [Test]
+        public void PhotoNameWithAnAmpersandIsEscapedInTheKml()
+        {
+            string folder = Ui.NewFolder();
+            Jpeg(folder, "Tom & Jerry.jpg", gps: Sydney);
+            new Form_Image_Locations_To_Kmz(new[] { folder });
+            XNamespace kml = "http://www.opengis.net/kml/2.2";
+            Assert.AreEqual("Tom & Jerry", XDocument.Parse(Kml(folder)).Descendants(kml + "Placemark").Single().Element(kml + "name").Value);
         }
 
         [Test]

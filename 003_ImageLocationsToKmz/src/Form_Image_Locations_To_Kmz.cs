@@ -339,7 +339,7 @@ namespace Image_Locations_To_Kmz
                 relativePath = FindRelativePath(root, _PictFN[i]);
 
                 // write the record
-                string[] fieldData = { relativePath, _PictDT[i].ToString(), Math.Round(_PictP[i].X, 7).ToString(), Math.Round(_PictP[i].Y, 7).ToString(), Math.Round(_PictAlt[i], 7).ToString() };
+                string[] fieldData = { relativePath, _PictDT[i].ToString(), Math.Round(_PictP[i].X, 7).ToString(CultureInfo.InvariantCulture), Math.Round(_PictP[i].Y, 7).ToString(CultureInfo.InvariantCulture), Math.Round(_PictAlt[i], 7).ToString(CultureInfo.InvariantCulture) };
 
                 w.AddRecord(pts, 1, fieldData);
 
@@ -407,7 +407,7 @@ namespace Image_Locations_To_Kmz
                 if (_PictP[i].X != 0 || _PictP[i].Y != 0)
                 {
                     sb.AppendLine("<Placemark>" +
-                                 "\t<name>" + Path.GetFileNameWithoutExtension(_PictFN[i]) + "</name>" +
+                                 "\t<name>" + System.Security.SecurityElement.Escape(Path.GetFileNameWithoutExtension(_PictFN[i])) + "</name>" +
                                  "\t<description>" +
                                  "\t<![CDATA[" +
                                  "<style>img#myDiv {-webkit-transform: rotate(" + _PictRot[i] + "deg);}</Style>" +
@@ -444,7 +444,7 @@ namespace Image_Locations_To_Kmz
                 }
 
                 // Points without a location add 0 here, so the sums only carry located photos and
-                // can be divided by the located count.
+                // can be divided by the located count; with none located, the average is 0,0.
                 xc += _PictP[i].X;
                 yc += _PictP[i].Y;
 
@@ -475,7 +475,7 @@ namespace Image_Locations_To_Kmz
                     }
 
                     sb.AppendLine("<Placemark>" +
-                                 "\t<name>" + Path.GetFileNameWithoutExtension(_PictFN[i]) + "</name>" +
+                                 "\t<name>" + System.Security.SecurityElement.Escape(Path.GetFileNameWithoutExtension(_PictFN[i])) + "</name>" +
                                  "\t<description>" +
                                  "\t<![CDATA[" +
                                  "<style>img#myDiv {-webkit-transform: rotate(" + _PictRot[i] + "deg);}</Style>" +
@@ -493,7 +493,7 @@ namespace Image_Locations_To_Kmz
                                  "\t<Point>" +
                                  "\t<extrude>1</extrude>" +
                                  "\t<altitudeMode>relativeToGround</altitudeMode>" +
-                                 "\t<coordinates>" + Math.Round(xc / (_Imgs.Count() - noGPS.Count), 6).ToString(CultureInfo.InvariantCulture) + ",\t" + Math.Round(yc / (_Imgs.Count() - noGPS.Count), 6).ToString(CultureInfo.InvariantCulture) + ",\t0</coordinates>" +
+                                 "\t<coordinates>" + Math.Round(xc / Math.Max(1, _Imgs.Count() - noGPS.Count), 6).ToString(CultureInfo.InvariantCulture) + ",\t" + Math.Round(yc / Math.Max(1, _Imgs.Count() - noGPS.Count), 6).ToString(CultureInfo.InvariantCulture) + ",\t0</coordinates>" +
                                  "\t</Point>" +
                                  "\t</Placemark>");
 
