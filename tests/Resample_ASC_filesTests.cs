@@ -57,11 +57,12 @@ namespace EvnoMex.Tests
         [Test]
         public void QuietRunWritesThe30By40BilinearGrid()
         {
-            string path = Write(Ui.NewFolder(), "dem.asc", Asc(4, 3, 100, 200, 10, -9999, "1 2 3 4", "5 6 7 8", "9 10 11 12"));
-            Assert.IsTrue(Ui.ClosesItself(Ui.InFolder(Path.GetDirectoryName(path), () => new FormResample_ASCII_files(new[] { "dem.asc" }))));
+            string path = Write(Ui.NewFolder(), "dem.asc", Asc(4, 3, 100.5, 200.25, 10, -9999, "1 2 3 4", "5 6 7 8", "9 10 11 12"));
+            // on a system with a decimal comma the file still has decimal points
+            Assert.IsTrue(Ui.ClosesItself(Ui.InCulture("de-DE", () => Ui.InFolder(Path.GetDirectoryName(path), () => new FormResample_ASCII_files(new[] { "dem.asc" })))));
 
             string output = Path.Combine(Path.GetDirectoryName(path), "dem_resampled.asc");
-            Assert.AreEqual(new[] { "ncols         30", "nrows         40", "xllcorner     100", "yllcorner     200", "cellsize      10", "NODATA_value  -9999" },
+            Assert.AreEqual(new[] { "ncols         30", "nrows         40", "xllcorner     100.5", "yllcorner     200.25", "cellsize      10", "NODATA_value  -9999" },
                 File.ReadLines(output).Take(6));
             // the input fills the south-west 4 x 3 cells, the rest is extrapolated from the nearest
             float[][] v = Values(output);
@@ -146,9 +147,9 @@ namespace EvnoMex.Tests
         public void BadFilesAreRefused()
         {
             string folder = Ui.NewFolder();
-            string[] bad = { Asc(2, 1, 0, 0, 10, -9999, "1 2").Replace("cellsize", "cell"), Asc(2, 2, 0, 0, 10, -9999, "1 2", "3") };
-            string[] errors = { "Error: In line 5, cellsize not found", "Error: In line 8, columns = 1 != 2" };
-            for (int k = 0; k < 2; k++)
+            string[] bad = { Asc(2, 1, 0, 0, 10, -9999, "1 2").Replace("cellsize", "cell"), Asc(2, 2, 0, 0, 10, -9999, "1 2", "3"), Asc(2, 3, 0, 0, 10, -9999, "1 2", "3 4") };
+            string[] errors = { "Error: In line 5, cellsize not found", "Error: In line 8, columns = 1 != 2", "Error: Rows = 2 != 3" };
+            for (int k = 0; k < 3; k++)
             {
                 FormResample_ASCII_files form = Open(Write(folder, "bad" + k + ".asc", bad[k]));
                 Assert.AreEqual(errors[k], Ui.Get<ToolStripStatusLabel>(form, "toolStripStatusLabel_Resample_ASCII_files").Text);

@@ -197,6 +197,12 @@ namespace EvnoMex {
 				if (sr != null)
 					sr.Close();
 			}
+			if (nValues < nrows) {
+				str = "Rows = " + nValues.ToString("0") + " != " + nrows.ToString("0");
+				Copy(original);
+				OkValues = false;
+				return str;
+			}
 			// YulCorner has to be set before GetParam and before any coordinate helpers are used.
 			OkValues = true;
 			Getyulcorner();
@@ -281,6 +287,11 @@ namespace EvnoMex {
 						nValues0++;
 					}
 				}
+				if (nValues0 < nrows) {
+					str = "Rows = " + nValues0.ToString("0") + " != " + nrows.ToString("0");
+					OkValues = false;
+					return str;
+				}
 				// Closes the last block, which the loop never reaches because no later line
 				// follows it.
 				if (j2 < nrows2) {
@@ -292,9 +303,11 @@ namespace EvnoMex {
 				// The reduced grid is written straight away under a new name, so the original file
 				// is never overwritten.
 				FileName = System.IO.Path.GetFileNameWithoutExtension(FileName) + "_redX" + ZoomOutFactor.ToString() + ".asc";
+				// Source rows left over at the south are dropped, so the origin moves north by them.
+				YllCorner += (nrows - nrows2 * ZoomOutFactor) * CellSize;
 				ncols = ncols2; nrows = nrows2;
-				// Each output cell spans ZoomOutFactor source cells. XllCorner stays unchanged, so
-				// the south-west origin is kept.
+				// Each output cell spans ZoomOutFactor source cells. XllCorner stays unchanged:
+				// source columns left over are dropped at the east.
 				CellSize *= ZoomOutFactor;
 				Values = Values2;
 				OkValues = true;
@@ -369,10 +382,10 @@ namespace EvnoMex {
 				sw = new StreamWriter(System.IO.Path.Combine(FilePath, FileName), false);
 				sw.WriteLine("ncols         " + ncols.ToString("0"));
 				sw.WriteLine("nrows         " + nrows.ToString("0"));
-				sw.WriteLine("xllcorner     " + XllCorner.ToString());
-				sw.WriteLine("yllcorner     " + YllCorner.ToString());
-				sw.WriteLine("cellsize      " + CellSize.ToString());
-				sw.WriteLine("NODATA_value  " + NoDataValue.ToString());
+				sw.WriteLine("xllcorner     " + XllCorner.ToString(CultureInfo.InvariantCulture));
+				sw.WriteLine("yllcorner     " + YllCorner.ToString(CultureInfo.InvariantCulture));
+				sw.WriteLine("cellsize      " + CellSize.ToString(CultureInfo.InvariantCulture));
+				sw.WriteLine("NODATA_value  " + NoDataValue.ToString(CultureInfo.InvariantCulture));
 				for (int i = 0; i < nrows; i++) {
 					string str = "";
 					for (int j = 0; j < ncols; j++) {
@@ -381,10 +394,10 @@ namespace EvnoMex {
 						// count from the top, so nrows - i - 1 is the distance from the southern
 						// row.
 						if (okCodeVerified || ((nrows - i - 1 < nMaxFree) && (j < nMaxFree))) {
-							str += (okInt) ? Values[i, j].ToString("0") : Values[i, j].ToString();
+							str += (okInt) ? Values[i, j].ToString("0") : Values[i, j].ToString(CultureInfo.InvariantCulture);
 							str += " ";
 						} else {
-							str += NoDataValue.ToString();
+							str += NoDataValue.ToString(CultureInfo.InvariantCulture);
 							str += " ";
 						}
 					}
@@ -533,8 +546,14 @@ namespace EvnoMex {
 			// recomputes it from nrows, which can move it slightly after rounding.
 			merged.nrows = merged.GetKY(merged.YllCorner - this.dxyCenter * merged.CellSize);
 			merged.Values = Math2D.Uniform(merged.nrows, merged.ncols, merged.NoDataValue);
-			merged.OverWrite(this);
-			nr = merged.OverWrite(ASC0); //number of overwrites
+			// Each grid is first taken onto the merged cells, so a coarser one fills every fine
+			// cell that it covers.
+			ASCIIfile onMerged = merged.Clone();
+			onMerged.NearestNeighbor(this);
+			merged.OverWrite(onMerged);
+			onMerged = merged.Clone();
+			onMerged.NearestNeighbor(ASC0);
+			nr = merged.OverWrite(onMerged); //number of overwrites
 			merged.OkValues = true;
 			merged.Getyulcorner();
 			merged.GetParam();
