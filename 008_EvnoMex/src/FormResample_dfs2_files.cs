@@ -1083,9 +1083,11 @@ namespace EvnoMex
             _logfile.WriteLine(label_nYOut.Text + " " + textBox_nYOut.Text);
             _logfile.WriteLine(label_NoDataOut.Text + " " + textBox_NoDataOut.Text);
 
-            // The form is disabled for the whole write so that no item, time or grid field can
-            // change between steps. Every return path must re-enable it.
-            this.Enabled = false;
+            // The controls are disabled for the whole write so that no item, time or grid field
+            // can change between steps. The form keeps the focus, so Escape still reaches it.
+            // Every return path must re-enable them.
+            foreach (Control c in Controls) c.Enabled = false;
+            Focus();
             _currentRegistration.VerifyCodeInFile();
             if (_dfs2FileOut.CreateEmptyFile("Output from resampling " + _dfs2FileIn.FileName, "Resampling dfs2 files", 0, false, false))
             {
@@ -1145,7 +1147,7 @@ namespace EvnoMex
                     {
                         // Checked before each item. On abort the method returns without closing
                         // the log or the output file object here; abortOnEscape closes both dfs2
-                        // files and re-enables the form.
+                        // files and re-enables the controls.
                         if (abortOnEscape()) return;
                         if (comboBox_Items.SelectedIndex == i)
                         {
@@ -1185,7 +1187,7 @@ namespace EvnoMex
             // The log is closed for both success and failure. In quiet mode it is closed without
             // showing it.
             _logfile.Close(!_quietMode);
-            this.Enabled = true;
+            foreach (Control c in Controls) c.Enabled = true;
         }
 
         private void comboBox_PathIn_SelectedIndexChanged(object sender, EventArgs e)
@@ -1225,7 +1227,7 @@ namespace EvnoMex
                 _dfs2FileOut.Close();
                 toolStripStatusLabel1.Text = "Process aborted by user...";
                 _logfile.WriteLine("Process aborted by user...");
-                this.Enabled = true;
+                foreach (Control c in Controls) c.Enabled = true;
                 return true;
             }
             return false;

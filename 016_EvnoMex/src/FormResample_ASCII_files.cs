@@ -492,7 +492,10 @@ namespace EvnoMex
 
             toolStripProgressBar_Resample_ASCII_files.Value = 0;
 
-            this.Enabled = false;
+            // The controls are disabled while saving; the form keeps the focus, so Esc still
+            // reaches it.
+            foreach (Control c in Controls) c.Enabled = false;
+            Focus();
 
             // The log opens next to the output file and records both headers before any
             // processing.
@@ -524,8 +527,8 @@ namespace EvnoMex
             _logfile.WriteLine(label_rangeOut.Text + " " + textBox_rangeOut.Text);
             _logfile.WriteLine(label_pNoDataOut.Text + " " + textBox_pNoDataOut.Text);
 
-            // Esc is only checked between steps. The form is disabled while saving, and
-            // abortOnEscape re-enables it before returning.
+            // Esc is only checked between steps. The controls are disabled while saving, and
+            // abortOnEscape re-enables them before returning.
             if (abortOnEscape()) return;
 
             // When the output is not current (any header edit, method or extrapolation change
@@ -581,7 +584,7 @@ namespace EvnoMex
 
             if (!_quietMode) _logfile.Display();
 
-            this.Enabled = true;
+            foreach (Control c in Controls) c.Enabled = true;
         }
 
         private void button_Execute_Click(object sender, EventArgs e)
@@ -888,7 +891,7 @@ namespace EvnoMex
         }
 
         /// <summary>
-        /// Reports and logs the abort and re-enables the form disabled by button_write_Click.
+        /// Reports and logs the abort and re-enables the controls disabled by button_write_Click.
         /// Callers must return immediately when this is true.
         /// </summary>
         private bool abortOnEscape()
@@ -898,7 +901,7 @@ namespace EvnoMex
                 toolStripStatusLabel_Resample_ASCII_files.Text = "Process aborted by user...";
                 _logfile.WriteLine("Process aborted by user...");
 
-                this.Enabled = true;
+                foreach (Control c in Controls) c.Enabled = true;
 
                 return true;
             }

@@ -1657,9 +1657,10 @@ namespace EvnoMex
             logfile.WriteLine(label_nYOut.Text + " " + textBox_nYOut.Text);
             logfile.WriteLine(label_NoDataOut.Text + " " + textBox_NoDataOut.Text);
 
-            // Disabling the form blocks clicks during the long loop. KeyPreview still lets Escape
-            // reach the key handler when DoEvents runs.
-            Enabled = false;
+            // Disabling the controls blocks clicks during the long loop. The form keeps the focus,
+            // so Escape still reaches the key handler when DoEvents runs.
+            foreach (Control c in Controls) c.Enabled = false;
+            Focus();
             okEscPressed = false;
 
             currentRegistration.VerifyCodeInFile();
@@ -1797,7 +1798,7 @@ namespace EvnoMex
             // In quiet mode the log is closed without being shown.
             logfile.Close(!quietMode);
 
-            Enabled = true;
+            foreach (Control c in Controls) c.Enabled = true;
 
         }
 
@@ -1855,7 +1856,7 @@ namespace EvnoMex
         private bool abortOnEscape()
         {
 
-            // Closes both files and re-enables the form. The caller must return straight away,
+            // Closes both files and re-enables the controls. The caller must return straight away,
             // because the loop cannot continue on closed files.
             if (okEscPressed)
             {
@@ -1865,7 +1866,7 @@ namespace EvnoMex
 
                 toolStripStatusLabel1.Text = "Process aborted by user...";
                 logfile.WriteLine("Process aborted by user...");
-                Enabled = true;
+                foreach (Control c in Controls) c.Enabled = true;
 
                 return true;
             }
