@@ -76,7 +76,10 @@ namespace EvnoMex.Tests
         [Test]
         public void ChoosingTheFileFillsThePointsAndItems()
         {
-            FormRes11ReadShell form = Open(WriteRes11(Ui.NewFolder(), 3), Toolbox);
+            // a name with a space is handed to res11read.exe as one argument
+            string river = WriteRes11(Ui.NewFolder(), 3), res11 = Path.Combine(Path.GetDirectoryName(river), "my river.res11");
+            File.Move(river, res11);
+            FormRes11ReadShell form = Open(res11, Toolbox);
             string[] points = Ui.Get<ListBox>(form, "listBox_Points").Items.Cast<string>().ToArray();
             Assert.AreEqual(7, points.Length);
             Assert.AreEqual("100.00, 250.00, Main, 50.00, 2", string.Join(", ", points[2].Split(new[] { ", " }, StringSplitOptions.None).Take(5)));
@@ -108,17 +111,19 @@ namespace EvnoMex.Tests
             string res11 = WriteRes11(Ui.NewFolder(), 3);
             FormRes11ReadShell form = Open(res11, Toolbox);
             ListBox points = Ui.Get<ListBox>(form, "listBox_Points"), items = Ui.Get<ListBox>(form, "listBox_Items");
-            Select(points, 3);                                  // Main 100, the second h-point
+            // the header row selected too adds nothing
+            Select(points, 0, 3);                               // Main 100, the second h-point
             Select(items, 1);                                   // Water Level
             Ui.Call(form, "button_addPoints_Click", null, null);
-            Select(points, 5);                                  // Side 50, the second q-point
+            Select(points, 0, 5);                               // Side 50, the second q-point
             Select(items, 2);                                   // Discharge
             Ui.Call(form, "button_addItems_Click", null, null);
+            Ui.Get<TextBox>(form, "textBox_someresFileN").Text = "my items.txt";
             Ui.Call(form, "button_saveSomeresFile_Click", null, null);
             Execute(form, "-someresFILE");
             form.Close();
 
-            string[] lines = File.ReadAllLines(Path.Combine(Path.GetDirectoryName(res11), "river_res11-someresselected_items.txt"));
+            string[] lines = File.ReadAllLines(Path.Combine(Path.GetDirectoryName(res11), "river_res11-someresmy items.txt"));
             Assert.AreEqual(Enumerable.Range(0, Steps).Select(t => string.Format("{0:0.000} {1:0.000}", Level(1, t), Flow(1, t))),
                 lines.Skip(lines.Length - Steps).Select(l => string.Join(" ", l.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Skip(2))));
         }

@@ -634,8 +634,8 @@ namespace EvnoMex
                     if (oka)
                     {
                         // Example: "-someresFILE" with selected_items.txt becomes
-                        // "-someresselected_items.txt".
-                        c1 = c1.Replace("FILE", textBox_someresFileN.Text);
+                        // -someres"selected_items.txt", one argument "-someresselected_items.txt".
+                        c1 = c1.Replace("FILE", "\"" + textBox_someresFileN.Text + "\"");
                         pointsFile = pointsFile.Replace(
                             "-someresFILE", "-someres" + Path.GetFileNameWithoutExtension(textBox_someresFileN.Text));
                     }
@@ -657,7 +657,7 @@ namespace EvnoMex
                     // spaces.
                     c1 = c1 + " " + comboBox_option2.Items[comboBox_option2.SelectedIndex].ToString().Trim();
                     c1 = c1 + " " + comboBox_option3.Items[comboBox_option3.SelectedIndex].ToString().Trim();
-                    SetProcess.StartInfo.Arguments = c1 + " " + textBox_r11.Text + " " + pointsFile;
+                    SetProcess.StartInfo.Arguments = c1 + " \"" + textBox_r11.Text + "\" \"" + pointsFile + "\"";
 
                     SetProcess.StartInfo.UseShellExecute = false;
                     SetProcess.StartInfo.RedirectStandardOutput = true;
@@ -1332,9 +1332,9 @@ namespace EvnoMex
             //all selected points.
             for (int k = 0; k < listBox_Points.SelectedIndices.Count; k++)
             {
-                // The list position minus 1 is mapped back to the _points row. Selecting only the
-                // header gives index -1 and throws.
-                int i0 = _indexPoints[listBox_Points.SelectedIndices[k] - 1];
+                // The list position minus 1 is mapped back to the _points row. The header, at
+                // position 0, gives row 0, which is skipped below.
+                int i0 = (listBox_Points.SelectedIndices[k] > 0) ? _indexPoints[listBox_Points.SelectedIndices[k] - 1] : 0;
                 if (i0 > 0)
                 {
                     for (int m = 0; m < listBox_Items.SelectedIndices.Count; m++)
@@ -1389,7 +1389,7 @@ namespace EvnoMex
                         //when incoming point exists, take all the possible selected h-points
                         for (int m = 0; m < listBox_Points.SelectedIndices.Count; m++)
                         {
-                            int i1 = _indexPoints[listBox_Points.SelectedIndices[m] - 1];
+                            int i1 = (listBox_Points.SelectedIndices[m] > 0) ? _indexPoints[listBox_Points.SelectedIndices[m] - 1] : 0;
                             if (i1 > 0)
                             {
                                 string c1 = _KI[i0].ToString("0").PadLeft(5, ' ') + _points[i1, 3].PadLeft(16, ' ') + "   " + _points[i1, 2];
